@@ -1,0 +1,7 @@
+namespace RalmeNo.ControlPanel.API.Service.RunOnceService
+{
+    internal interface IPatchServiceManager
+    {
+        void ExecutePatch();
+    }
+}
