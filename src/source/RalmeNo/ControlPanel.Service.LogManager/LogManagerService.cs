@@ -16,7 +16,6 @@ using RalmeNo.GCommon.Contract.Server.Audit;
 using RalmeNo.GCommon.Contract.Server.Common;
 using RalmeNo.GCommon.Contract.Server.Common.Download;
 using RalmeNo.GCommon.Contract.Server.Common.Profile.Object;
-using RalmeNo.GCommon.Contract.Server.Common.User.Object;
 using RalmeNo.GCommon.Contract.Server.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.LogManager;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.LogManager.Object;
@@ -31,11 +30,11 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Threading;
-using RalmeNo.Common.Exceptions;
 using RalmeNo.ControlPanel.API.I18N;
 using RalmeNo.ControlPanel.Resource.I18N;
 using RalmeNo.ControlPanel.Service;
 using RalmeNo.ControlPanel.Contract;
+using AveModuleContract = RalmeNo.GCommon.Contract.AveModuleContract;
 #endregion
 
 namespace RalmeNo.ControlPanel.Service.LogManager
@@ -443,7 +442,7 @@ namespace RalmeNo.ControlPanel.Service.LogManager
         private bool DtoChangeLogSetting(LogManagerDto dto)
         {
             bool result = true;
-            List<ServiceDto> services = ManagerService.GetServices(ServiceState.Online,
+            List<ServiceDto> services = (List<ServiceDto>)ManagerService.GetServices(ServiceState.Online,
                  ServiceActive.Active);
             LogFileOptions option = null;
             foreach (ServiceDto service in services)

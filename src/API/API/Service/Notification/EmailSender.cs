@@ -1,7 +1,6 @@
 using RalmeNo.Common;
 using RalmeNo.ControlPanel.API.I18N;
 using RalmeNo.ControlPanel.Contract;
-using RalmeNo.ControlPanel.Service.ControlPanelTask;
 using RalmeNo.GCommon;
 using RalmeNo.GCommon.Contract.AveModuleContract.ModuleContract.DocAvePlatform.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.Common;

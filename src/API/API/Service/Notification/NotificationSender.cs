@@ -12,7 +12,6 @@ using RalmeNo.GCommon.Contract.Server.Common;
 using RalmeNo.GCommon.Contract.Server.Common.Download;
 using RalmeNo.GCommon.Contract.Server.Common.Notification;
 using RalmeNo.GCommon.Contract.Server.Common.Notification.Object;
-using RalmeNo.ControlPanel.Service.ControlPanelTask;
 using RalmeNo.GCommon.Contract.Server.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.Reporting.UserNotificationSettings.Object;

@@ -12,7 +12,7 @@ using RalmeNo.GCommon.Contract.Server.Common.LogCollector;
 using RalmeNo.GCommon.Contract.Server.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
 
-using RalmeNo.ControlPanel.I18N;
+using RalmeNo.ControlPanel.API.I18N;
 
 using RalmeNo.Common.Audit.Util;
 using RalmeNo.Common.Description.Util;

@@ -735,7 +735,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                 return string.Empty;
             }
 
-            switch (jobDto.Category)
+            switch ((PlanCategory)jobDto.Category)
             {
                 case PlanCategory.GranularBackup:
 

@@ -19,7 +19,6 @@ namespace RalmeNo.ControlPanel.API.Service.SystemOption
     using Common;
     using NVelocity;
     using Common.Util;
-    using RalmeNo.GCommon.Utility.Configuration;
     using RalmeNo.Common.Configuration;
     using Resource.I18N;
     using RalmeNo.ControlPanel.Contract;
@@ -247,7 +246,7 @@ namespace RalmeNo.ControlPanel.API.Service.SystemOption
                 }
                 if (isFinishState)
                 {
-                    list.AddRange(subJobs.Where(s => s.State == JobState.Finish));
+                    list.AddRange(subJobs.Where(s => s.State == (int)JobState.Finish));
                 }
                 else
                 {

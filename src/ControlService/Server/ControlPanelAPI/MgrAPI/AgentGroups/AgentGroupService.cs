@@ -4,9 +4,7 @@ using RalmeNo.ControlPanel.Service.AgentGroups;
 using RalmeNo.GCommon.Contract.Server.Common;
 using RalmeNo.GCommon.Contract.Server.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
-using RalmeNo.GCommon.Utility.Log;
 using RalmeNo.ControlPanel.Resource.I18N;
-using RalmeNo.GCommon.Contract.AccountManager.Object;
 
 namespace RalmeNo.ControlPanel.Service
 {

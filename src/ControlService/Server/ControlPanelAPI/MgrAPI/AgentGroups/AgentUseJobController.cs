@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RalmeNo.GCommon.Contract.Server.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
 using RalmeNo.ControlPanel.Service.AgentGroups;
-using RalmeNo.GCommon.Utility.Log;
 using RalmeNo.ControlPanel.API.I18N;
 
 namespace RalmeNo.ControlPanel.API.Service.AgentGroups

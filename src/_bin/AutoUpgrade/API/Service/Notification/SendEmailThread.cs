@@ -12,7 +12,6 @@ using RalmeNo.GCommon.Contract.Server.Common;
 using RalmeNo.GCommon.Contract.Server.Common.Notification.Object;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.LogManager;
 using RalmeNo.GCommon.Utility;
-using Common;
 using RalmeNo.GCommon.Contract.Server.Common.Download;
 
 

@@ -1,14 +1,9 @@
-using RalmeNo.ControlPanel.Service.FileServerAssignment;
 using RalmeNo.GCommon.Contract.CentralAdmin.Object;
-using RalmeNo.GCommon.Contract.Server.Common.Monitor;
 using RalmeNo.GCommon.Contract.Server.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
-using RalmeNo.GCommon.Utility.Log;
 using System.ServiceModel.Activation;
-using RalmeNo.ControlPanel.Service.ServiceManage;
 using RalmeNo.ControlPanel.Service;
 using System.ServiceModel;
-using RalmeNo.GCommon.Contract.Common.Log.Object;
 using RalmeNo.GCommon.Contract.ControlItems.JobMonitor;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.SystemSetting;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.TaskOptions.Object;

@@ -6,7 +6,6 @@ using RalmeNo.GCommon.Contract.Server.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.FilterPolicy;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.FilterPolicy.Object;
 using System.ServiceModel.Activation;
-using RalmeNo.Common.ModuleMemory;
 
 namespace ControlPanelAPI.Service.FilterPolicyAPI.Impl
 {

@@ -1,0 +1,6 @@
+namespace RalmeNo.Common.ASUPSender
+{
+    public class ASUPSenderTask
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace RalmeNo.Common.Audit.Util
+{
+    public class AveAuditAttribute : Attribute
+    {
+        public AveAuditAttribute()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RalmeNo.Common.Crypto
+{
+    public interface IDataEncryptionProfileManager
+    {
+        object GetDefaultDataEncryptionProfile();
+    }
+}

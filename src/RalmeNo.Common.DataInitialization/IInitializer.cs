@@ -1,0 +1,7 @@
+namespace RalmeNo.Common.DataInitialization
+{
+    public interface IInitializer
+    {
+        void Initialize();
+    }
+}

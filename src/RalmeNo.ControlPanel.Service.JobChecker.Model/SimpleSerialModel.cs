@@ -1,0 +1,6 @@
+namespace RalmeNo.ControlPanel.Service.JobChecker.Model
+{
+    public class SimpleSerialModel
+    {
+    }
+}

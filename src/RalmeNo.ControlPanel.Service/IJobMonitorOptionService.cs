@@ -1,0 +1,9 @@
+using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
+
+namespace RalmeNo.ControlPanel.Service
+{
+    public interface IJobMonitorOptionService
+    {
+        BaseJobDto LoadJobById(string jobId);
+    }
+}

@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.AveLicense
+{
+    public class ModuleName
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Contract.AveModuleContract
+{
+    public class AveModule
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.AveModuleContract
+{
+    public class ControlPanel
+    {
+    }
+}

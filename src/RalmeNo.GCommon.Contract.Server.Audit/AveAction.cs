@@ -1,0 +1,9 @@
+namespace RalmeNo.GCommon.Contract.Server.Audit
+{
+    public enum AveAction
+    {
+        AddAgent,
+        RemoveAgent,
+        StartRunJob
+    }
+}

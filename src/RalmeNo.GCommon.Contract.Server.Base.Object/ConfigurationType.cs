@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Contract.Server.Base.Object
+{
+    public enum ConfigurationType
+    {
+        UserConfirm
+    }
+}

@@ -1,0 +1,9 @@
+namespace RalmeNo.GCommon.Contract.Server.Common.Profile.Object
+{
+    public enum ProfileType
+    {
+        Global,
+        Service,
+        ExportLocation
+    }
+}

@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Contract.Server.Common.RunOnce
+{
+    public interface IRunOncePatchModuleService
+    {
+        void Execute();
+    }
+}

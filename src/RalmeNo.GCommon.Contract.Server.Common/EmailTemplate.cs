@@ -1,0 +1,12 @@
+namespace RalmeNo.GCommon.Contract.Server.Common
+{
+    public enum EmailTemplate
+    {
+        DefaultTemplate,
+        Summary,
+        Table,
+        DataProtection,
+        NotificationTemplate,
+        Empty
+    }
+}

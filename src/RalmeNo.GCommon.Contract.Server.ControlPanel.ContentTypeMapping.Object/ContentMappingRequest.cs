@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.ContentTypeMapping.Object
+{
+    public class ContentMappingRequest
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.DataManager.Object
+{
+    public enum PruneLifeCycleInterval
+    {
+        LifeCycleDay,
+        LifeCycleWeek,
+        LifeCycleMonth
+    }
+}

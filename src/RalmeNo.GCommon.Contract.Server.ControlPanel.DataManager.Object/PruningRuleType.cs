@@ -1,0 +1,8 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.DataManager.Object
+{
+    public enum PruningRuleType
+    {
+        RuleByDate,
+        RuleByCount
+    }
+}

@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.FilterPolicy.Object
+{
+    public class FilterPolicyInfo
+    {
+    }
+}

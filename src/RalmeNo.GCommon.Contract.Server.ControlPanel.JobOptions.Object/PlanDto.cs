@@ -1,0 +1,9 @@
+using RalmeNo.GCommon.Contract.Common;
+
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.JobOptions.Object
+{
+    public class PlanDto
+    {
+        public ObjectInfoDto ObjectInfo { get; set; }
+    }
+}

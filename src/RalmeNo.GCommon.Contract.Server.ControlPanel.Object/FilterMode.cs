@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
+{
+    public enum FilterMode
+    {
+        Contains
+    }
+}

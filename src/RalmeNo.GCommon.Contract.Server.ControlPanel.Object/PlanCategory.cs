@@ -1,0 +1,42 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
+{
+    public enum PlanCategory
+    {
+        GranularBackup,
+        Administrator,
+        ContentManager,
+        GranularRestore,
+        Replicato,
+        PlatformBackup,
+        PlatformRestore,
+        PlatformMigrationDatabase,
+        PlatformMigrationIndex,
+        ConfigurationBackup,
+        ConvertStubtoContent,
+        ScheduledStorageManager,
+        OrphanBlobCleanup,
+        DeploymentManager,
+        ReportCenter,
+        Archive,
+        Connector,
+        ArchiveRestore,
+        LogData,
+        DocumentVersionRetention,
+        JobResultCleanup,
+        PlatformMaintenanceMode,
+        FileSystemDataMigration,
+        SP2007Migration,
+        ERoomMigration,
+        LiveLinkMigration,
+        LotusNotes,
+        ExchangePublicFolderMigration,
+        DataProtectionDiscovery,
+        DataManager,
+        VMBackup,
+        VMRestore,
+        VMMigration,
+        JobPruning,
+        LogManager,
+        Language
+    }
+}

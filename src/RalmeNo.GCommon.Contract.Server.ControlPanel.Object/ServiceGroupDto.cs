@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
+{
+    public class ServiceGroupDto
+    {
+    }
+}

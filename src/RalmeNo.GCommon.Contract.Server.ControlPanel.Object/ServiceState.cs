@@ -1,0 +1,8 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
+{
+    public enum ServiceState
+    {
+        Installed,
+        Online
+    }
+}

@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Office365
+{
+    public class BposInfo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Reporting.UserNotificationSettings.Object
+{
+    public enum ReportRecipient
+    {
+        Sum,
+        Detail,
+        All
+    }
+}

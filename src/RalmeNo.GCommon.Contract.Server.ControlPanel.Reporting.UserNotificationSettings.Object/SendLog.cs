@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Reporting.UserNotificationSettings.Object
+{
+    public enum SendLog
+    {
+        Yes
+    }
+}

@@ -1,0 +1,10 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.SystemSetting.Object
+{
+    public enum SystemSettingResult
+    {
+        Success,
+        Failure,
+        Fail,
+        SaveFail
+    }
+}

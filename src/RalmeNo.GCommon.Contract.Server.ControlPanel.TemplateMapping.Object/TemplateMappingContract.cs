@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.TemplateMapping.Object
+{
+    public class TemplateMappingContract
+    {
+    }
+}

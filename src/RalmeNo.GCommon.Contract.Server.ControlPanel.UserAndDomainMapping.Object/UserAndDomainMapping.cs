@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.Server.ControlPanel.UserAndDomainMapping.Object
+{
+    public class UserAndDomainMapping
+    {
+    }
+}

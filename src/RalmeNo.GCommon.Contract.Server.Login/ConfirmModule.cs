@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.Server.Login
+{
+    public class ConfirmModule
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace RalmeNo.GCommon.Contract.Server.Login
+{
+    public enum ConfirmType
+    {
+        Administrator,
+        Read,
+        ReadWriteContent,
+        ReadWriteSecurity,
+        ReadWriteSecuritySecurity,
+        ReadWriteSecurityStatistics
+    }
+}

@@ -1,0 +1,9 @@
+namespace RalmeNo.GCommon.Contract.Server.Service
+{
+    public interface IMIdService
+    {
+        string GenerateJobId(string jobType);
+
+        string GeneratePlanId();
+    }
+}

@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Contract.Server.Service
+{
+    public enum ServiceControllerResult
+    {
+        OperationSucceed
+    }
+}

@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Contract.Service
+{
+    public interface ICacheSettingValidateAspect
+    {
+        bool ValidateUsedCacheSetting(string serviceId);
+    }
+}

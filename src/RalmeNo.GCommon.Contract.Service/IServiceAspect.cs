@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Contract.Service
+{
+    public interface IServiceAspect
+    {
+        void Notify(AspectMessageDto message);
+    }
+}

@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Contract.Storage.Entity
+{
+    public class PhysicalDeviceOrderDto
+    {
+        public string PhysicalDeviceId { get; set; }
+    }
+}

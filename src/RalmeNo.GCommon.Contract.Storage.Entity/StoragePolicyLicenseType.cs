@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.Storage.Entity
+{
+    public enum StoragePolicyLicenseType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace RalmeNo.GCommon.Contract.Storage.Entity
+{
+    public enum StoragePolicyType
+    {
+        Backup,
+        Archive,
+        Both
+    }
+}

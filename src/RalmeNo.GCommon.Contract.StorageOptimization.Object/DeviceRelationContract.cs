@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.StorageOptimization.Object
+{
+    public class DeviceRelationContract
+    {
+    }
+}

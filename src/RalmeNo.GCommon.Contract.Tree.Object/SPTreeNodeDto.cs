@@ -1,0 +1,6 @@
+namespace RalmeNo.GCommon.Contract.Tree.Object
+{
+    public class SPTreeNodeDto
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Utility.Cryptography
+{
+    public enum CryptoModes
+    {
+        Aes
+    }
+}

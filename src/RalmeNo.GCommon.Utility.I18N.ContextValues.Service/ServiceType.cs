@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Utility.I18N.ContextValues.Service
+{
+    public enum ServiceType
+    {
+        ControlService
+    }
+}

@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon.Utility.I18N
+{
+    public enum EventSources
+    {
+        ControlPanel
+    }
+}

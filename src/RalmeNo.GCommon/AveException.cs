@@ -1,0 +1,8 @@
+using System;
+
+namespace RalmeNo.GCommon
+{
+    public class AveException : Exception
+    {
+    }
+}

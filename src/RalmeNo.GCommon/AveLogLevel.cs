@@ -1,0 +1,7 @@
+namespace RalmeNo.GCommon
+{
+    public enum AveLogLevel
+    {
+        Critical
+    }
+}

@@ -1,0 +1,11 @@
+namespace RalmeNo.Media.Storage
+{
+    public interface IXSystem
+    {
+        void Open();
+
+        void Close();
+
+        StorageOpenValidResult Validate();
+    }
+}
