@@ -2,9 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.Threading;
 using RalmeNo.Common;
 using RalmeNo.Common.DataInitialization;
 using RalmeNo.ControlPanel.API.Service.RunOnceService;
@@ -74,6 +76,10 @@ namespace RalmeNo.ControlPanel.Host
         public List<string> Open(string baseAddress)
         {
             var addresses = new List<string>();
+            // each open endpoint keeps pool threads waiting for requests: have enough for all of them and the calls
+            int workers, ports;
+            ThreadPool.GetMaxThreads(out workers, out ports);
+            ThreadPool.SetMinThreads(workers, ports);
             foreach (object instance in Instances.Where(i => i.GetType().Assembly == typeof(LogManagerService).Assembly))
             {
                 Type[] contracts = instance.GetType().GetInterfaces().Where(i => i.IsDefined(typeof(ServiceContractAttribute), false)).ToArray();
@@ -94,6 +100,8 @@ namespace RalmeNo.ControlPanel.Host
                 hosts.Add(serviceHost);
                 addresses.Add(address);
             }
+            // Mono's WCF answers the first request on a port only once every endpoint's listener runs: wait for that here
+            new WebClient().DownloadString(addresses[0] + "?wsdl");
             return addresses;
         }
 

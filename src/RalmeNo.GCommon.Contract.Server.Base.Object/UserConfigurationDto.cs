@@ -7,5 +7,7 @@ namespace RalmeNo.GCommon.Contract.Server.Base.Object
         public string Name { get; set; }
 
         public string Configuration { get; set; }
+
+        public ConfigurationType Type { get; set; }
     }
 }
