@@ -1,4 +1,4 @@
-using System;
+using RalmeNo.GCommon.Utility.Cryptography;
 
 namespace RalmeNo.Common.Crypto
 {
@@ -6,12 +6,18 @@ namespace RalmeNo.Common.Crypto
     {
         public static string UnWrapAndEncryptToXmlString(string wrappedBase64)
         {
-            throw new NotImplementedException("issue 9");
+            byte[] password = CspCommunicationWrapper.UnWrapKey(wrappedBase64);
+            string xml = DatabaseEncryptionFactory.CreateDatabaseEncryption().EncryptPasswordDtoToXmlString(password);
+            CryptoUtil.ZeroBytes(password);
+            return xml;
         }
 
         public static string DecryptXmlAndWrapToBase64(string encryptedXml)
         {
-            throw new NotImplementedException("issue 9");
+            byte[] password = DatabaseEncryptionFactory.CreateDatabaseEncryption().DecryptPasswordXmlToByte(encryptedXml);
+            string wrapped = CspCommunicationWrapper.WrapKey(password);
+            CryptoUtil.ZeroBytes(password);
+            return wrapped;
         }
     }
 }

@@ -6,12 +6,17 @@ namespace RalmeNo.GCommon.Utility.Cryptography
     {
         public static byte[] CommunicationEncryptionKey
         {
-            get { throw new NotImplementedException("issue 4"); }
+            get { return CryptoUtil.KeyFromSetting("CommunicationEncryptionKey"); }
+        }
+
+        public static string WrapKey(byte[] data)
+        {
+            return Convert.ToBase64String(CryptoUtil.Encrypt(CommunicationEncryptionKey, data));
         }
 
         public static byte[] UnWrapKey(string wrappedKey)
         {
-            throw new NotImplementedException("issue 4");
+            return CryptoUtil.Decrypt(CommunicationEncryptionKey, Convert.FromBase64String(wrappedKey));
         }
     }
 }

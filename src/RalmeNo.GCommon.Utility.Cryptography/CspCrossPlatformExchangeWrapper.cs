@@ -6,7 +6,7 @@ namespace RalmeNo.GCommon.Utility.Cryptography
     {
         public static string WrapKeyToBase64String(byte[] key)
         {
-            throw new NotImplementedException("issue 4");
+            return Convert.ToBase64String(CryptoUtil.Encrypt(CryptoUtil.KeyFromSetting("CrossPlatformExchangeKey"), key));
         }
     }
 }

@@ -1,17 +1,20 @@
 using System;
+using System.Xml.Linq;
 
 namespace RalmeNo.GCommon.Utility.Cryptography
 {
     public class DatabaseEncryption
     {
+        private readonly byte[] key = CryptoUtil.KeyFromSetting("DatabaseEncryptionKey");
+
         public byte[] DecryptPasswordXmlToByte(string xml)
         {
-            throw new NotImplementedException("issue 4");
+            return CryptoUtil.Decrypt(key, Convert.FromBase64String(XElement.Parse(xml).Value));
         }
 
         public string EncryptPasswordDtoToXmlString(byte[] password)
         {
-            throw new NotImplementedException("issue 4");
+            return new XElement("Password", Convert.ToBase64String(CryptoUtil.Encrypt(key, password))).ToString();
         }
     }
 }

@@ -1,12 +1,10 @@
-using System;
-
 namespace RalmeNo.GCommon.Utility.Cryptography
 {
     public static class DatabaseEncryptionFactory
     {
         public static DatabaseEncryption CreateDatabaseEncryption()
         {
-            throw new NotImplementedException("issue 4");
+            return new DatabaseEncryption();
         }
     }
 }
