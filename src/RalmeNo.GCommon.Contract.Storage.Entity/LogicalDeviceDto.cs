@@ -13,5 +13,9 @@ namespace RalmeNo.GCommon.Contract.Storage.Entity
         public List<PhysicalDeviceOrderDto> PhysicalDeviceOrderDtos { get; set; }
 
         public List<PhysicalDeviceDto> PhysicalDrives { get; set; }
+
+        public int IsOldRecord { get; set; }
+
+        public bool IsDefault { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace RalmeNo.GCommon.Contract.Storage.Entity
 {
     public class PhysicalDeviceDataInfoDto
     {
+        public int Count { get; set; }
     }
 }

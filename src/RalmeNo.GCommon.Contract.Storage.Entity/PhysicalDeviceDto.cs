@@ -1,5 +1,5 @@
-using System;
 using System.Collections.Generic;
+using RalmeNo.Media.Storage;
 
 namespace RalmeNo.GCommon.Contract.Storage.Entity
 {
@@ -19,14 +19,20 @@ namespace RalmeNo.GCommon.Contract.Storage.Entity
 
         public List<string> Password { get; set; }
 
+        public string Path { get; set; }
+
+        public int IsOldRecord { get; set; }
+
+        public int State { get; set; }
+
         public string BuildValidateXRI()
         {
-            throw new NotImplementedException("issue 6");
+            return Path != null && (System.IO.Path.IsPathRooted(Path) || Path.StartsWith(@"\\")) ? XFactory.FolderPrefix + Path : Path;
         }
 
         public void UpdatePassword(List<string> passwords)
         {
-            throw new NotImplementedException("issue 6");
+            Password = passwords;
         }
     }
 }

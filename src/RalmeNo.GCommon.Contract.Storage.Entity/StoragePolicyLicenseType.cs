@@ -2,5 +2,7 @@ namespace RalmeNo.GCommon.Contract.Storage.Entity
 {
     public enum StoragePolicyLicenseType
     {
+        Backup,
+        Archive
     }
 }

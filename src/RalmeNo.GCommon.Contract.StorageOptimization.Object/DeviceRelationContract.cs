@@ -2,5 +2,6 @@ namespace RalmeNo.GCommon.Contract.StorageOptimization.Object
 {
     public class DeviceRelationContract
     {
+        public int Type { get; set; }
     }
 }

@@ -1,12 +1,12 @@
-using System;
-
 namespace RalmeNo.Media.Storage
 {
     public static class XFactory
     {
+        public const string FolderPrefix = "file:";
+
         public static IXSystem InstanceSystem(string xri)
         {
-            throw new NotImplementedException("issue 6");
+            return new FolderSystem(xri);
         }
     }
 }
