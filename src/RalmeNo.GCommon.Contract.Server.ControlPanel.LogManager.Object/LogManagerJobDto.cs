@@ -7,6 +7,5 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.LogManager.Object
         public string PlanName { get; set; }
         public string PlanId { get; set; }
         public string UserName { get; set; }
-        public long StartTime { get; set; }
     }
 }

@@ -12,5 +12,6 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
         public string Type { get; set; }
         public int State { get; set; }
         public int Category { get; set; }
+        public long StartTime { get; set; }
     }
 }

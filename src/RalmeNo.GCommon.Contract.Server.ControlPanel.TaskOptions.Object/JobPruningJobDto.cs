@@ -8,7 +8,6 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.TaskOptions.Object
         public string PlanName { get; set; }
         public string PlanId { get; set; }
         public string UserName { get; set; }
-        public long StartTime { get; set; }
         public ObjectInfoDto ObjectInfo { get; set; }
     }
 }

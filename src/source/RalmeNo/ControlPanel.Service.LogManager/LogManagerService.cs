@@ -270,12 +270,15 @@ namespace RalmeNo.ControlPanel.Service.LogManager
                     logger.Info(string.Format("Download file name is not valid: {0}", requestedName));
                     return null;
                 }
+                Directory.CreateDirectory(System.IO.Path.GetDirectoryName(fileName));
                 FileStream fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write);
                 ZipOutputStream zipStream = new ZipOutputStream(fs);
                 foreach (string key in queryString.Keys)
                 {
                     GetServiceLog(key, zipStream);
                 }
+                zipStream.Close();
+                return new FileStream(fileName, FileMode.Open, FileAccess.Read);
             }
             catch (Exception ex)
             {

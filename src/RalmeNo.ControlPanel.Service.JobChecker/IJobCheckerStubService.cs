@@ -1,0 +1,9 @@
+using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
+
+namespace RalmeNo.ControlPanel.Service.JobChecker
+{
+    public interface IJobCheckerStubService
+    {
+        void Run(BaseJobDto mainJob, bool serial);
+    }
+}
