@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Ionic.Zip;
+using RalmeNo.Common;
+using RalmeNo.Common.Util;
+using RalmeNo.ControlPanel.API.Service.RunOnceService.Impl;
+using RalmeNo.ControlPanel.Host;
+using RalmeNo.GCommon.Contract.Common;
+using RalmeNo.GCommon.Contract.ControlItems.JobMonitor;
+using RalmeNo.GCommon.Contract.Server.Common;
+using RalmeNo.GCommon.Contract.Server.Common.Attribute;
+using RalmeNo.GCommon.Contract.Server.Common.Download;
+using RalmeNo.GCommon.Contract.Server.Common.RunOnce;
+using RalmeNo.GCommon.Contract.Server.ControlPanel.DataManager.Object;
+using RalmeNo.GCommon.Contract.Server.ControlPanel.JobOptions.Object;
+using RalmeNo.GCommon.Contract.Server.ControlPanel.LogManager;
+using RalmeNo.GCommon.Contract.Server.ControlPanel.LogManager.Object;
+using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
+using RalmeNo.GCommon.Contract.Server.ControlPanel.SystemSetting.Object;
+using RalmeNo.GCommon.Contract.Server.ControlPanel.TaskOptions.Object;
+using RalmeNo.GCommon.Contract.Server.Service;
+using RalmeNo.GCommon.Utility;
+using Xunit;
+
+namespace ControlPanel.Tests
+{
+    public class JobsTests
+    {
+        private static readonly List<string> Ran = new List<string>();
+
+        [Fact]
+        public void LogJobsOfServicesFinish()
+        {
+            var logManager = TestHost.Client<IMLogManagerService>("LogManagerService");
+            TestHost.Records.Add(new ServiceDto { Id = "control", Type = ServiceType.ControlService, Status = ServiceActive.Active });
+            TestHost.Records.Add(new ServiceDto { Id = "agent", Type = ServiceType.Agent, Status = ServiceActive.Active });
+            TestHost.Records.Add(new SystemSettingDto { Id = "log", Type = SystemSettingType.LogManager, Content = new LogManagerDto { TotalLog = 7 } });
+
+            string jobId = logManager.GetLogJobIdByService(new List<string> { "agent" });
+            string failedJobId = logManager.RunNow(new List<string> { "control", "removed" }, null);
+
+            Assert.Equal((int)JobState.Completed, TestHost.Records.First<BaseJobDto>(j => j.Id == jobId).State);
+            Assert.Equal(2, TestHost.Records.Find<SubJobDto>(s => s.ParentId == jobId && s.State == (int)JobState.Completed).Count);
+            Assert.Equal((int)JobState.Exception, WaitFinished(failedJobId).State);
+            Assert.Equal(7, logManager.GetSystemSettings().TotalLog);
+        }
+
+        [Fact]
+        public void CollectedLogsDownloadAsZipWithTheControlServiceLog()
+        {
+            IDownloadable download = TestHost.Start().Get<IDownloadable>();
+            TestHost.Records.Add(new ServiceDto { Id = "control", Type = ServiceType.ControlService, Status = ServiceActive.Active });
+            var query = new NameValueCollection { { "fileName", "logs.zip" }, { "control", "" } };
+
+            using (Stream stream = download.GetDownloadStream(query))
+            using (ZipFile zip = ZipFile.Read(stream))
+            using (var jobLogs = new MemoryStream())
+            {
+                zip["JobLogs/jobLogs.zip"].Extract(jobLogs);
+                jobLogs.Position = 0;
+                Assert.NotNull(ZipFile.Read(jobLogs)["ControlService.log"]);
+            }
+            download.DownloadCompleted(query);
+
+            Assert.False(File.Exists(Path.Combine(WebUtil.GetInstallPath(), "temp", "logs.zip")));
+        }
+
+        [Fact]
+        public void SchedulePruneNowCreatesMainJobAndSubJobPerRule()
+        {
+            var pruning = TestHost.Client<IMJobPruningService>("JobPruningService");
+            TestHost.Records.Add(new PlanDto { Id = "plan", ObjectInfo = new ObjectInfoDto { CreateBy = "admin" } });
+            TestHost.Records.Add(new SystemSettingDto
+            {
+                Type = SystemSettingType.Prune_Job_Settings,
+                Content = new JobPruningRuleDto
+                {
+                    Setting = new JobPruningSettingDto { JobPruningScheduleDtos = new List<JobPruningScheduleDto> { new JobPruningScheduleDto { PlanId = "plan" } } },
+                    Detail = new List<JobPruningRuleDetailDto> { new JobPruningRuleDetailDto { JobCount = 5 }, new JobPruningRuleDetailDto { LifeCycle = 2 } }
+                }
+            });
+
+            pruning.SchedulePruneNow(pruning.GetPruningSettings());
+
+            JobPruningJobDto job = TestHost.Records.All<JobPruningJobDto>().Single();
+            List<JobPruningRuleDetailDto> rules = TestHost.Records.Find<SubJobDto>(s => s.ParentId == job.Id).OrderBy(s => s.Id)
+                .Select(s => SerializerHelper.DeserializeByDataContractSerializer<JobPruningRuleDetailDto>(s.JobContext.Content)).ToList();
+            Assert.StartsWith(ModuleContract.DocAvePlatform.ControlPanel.JobPruning.JOB_TYPE_JOB_PRUNING, job.Id);
+            Assert.Equal("admin", job.UserName);
+            Assert.Equal(new[] { 5, 0 }, rules.Select(r => r.JobCount));
+            Assert.Equal(new[] { 0, 2 }, rules.Select(r => r.LifeCycle));
+            Assert.Equal((int)JobState.Completed, WaitFinished(job.Id).State);
+        }
+
+        [Fact]
+        public void ComputeTimeCutsByDateAndByCount()
+        {
+            var pruning = TestHost.Client<IMJobPruningService>("JobPruningService");
+            foreach (long start in new long[] { 100, 300, 200 })
+            {
+                TestHost.Records.Add(new JobPruningJobDto { Id = "job" + start, Category = 7, StartTime = start });
+            }
+            TestHost.Records.Add(new JobPruningJobDto { Id = "other", Category = 8, StartTime = 400 });
+            Func<PruneLifeCycleInterval, int, long> byDate = (interval, cycle) => pruning.ComputeTime(new JobPruningRuleDetailDto { LifeCycleInterval = interval, LifeCycle = cycle });
+
+            Assert.Equal(TimeZoneInfo.ConvertTimeToUtc(DateTime.Today.AddDays(-2)).Ticks, byDate(PruneLifeCycleInterval.LifeCycleDay, 3));
+            Assert.Equal(TimeZoneInfo.ConvertTimeToUtc(DateTime.Today.AddDays(-13)).Ticks, byDate(PruneLifeCycleInterval.LifeCycleWeek, 2));
+            Assert.Equal(TimeZoneInfo.ConvertTimeToUtc(DateTime.Today.AddMonths(-1).AddDays(-1)).Ticks, byDate(PruneLifeCycleInterval.LifeCycleMonth, 1));
+            Assert.Equal(200, pruning.ComputeTime(new JobPruningRuleDetailDto { PruningRuleType = PruningRuleType.RuleByCount, JobCount = 1, Category = 7 }));
+            Assert.Equal(0, pruning.ComputeTime(new JobPruningRuleDetailDto { PruningRuleType = PruningRuleType.RuleByCount, JobCount = 3, Category = 7 }));
+        }
+
+        [Fact]
+        public void LoadJobAnswersStoredJob()
+        {
+            var monitor = TestHost.Client<IJobMonitorAPIService>("JobMonitorAPIService");
+            TestHost.Records.Add(new LogManagerJobDto { Id = "stored", State = 3, PlanName = "plan" });
+
+            BaseJobDto job = monitor.LoadJob("stored");
+
+            Assert.Equal("plan", Assert.IsType<LogManagerJobDto>(job).PlanName);
+            Assert.Equal(3, job.State);
+        }
+
+        [Fact]
+        public void PatchModulesRunOnceAtStartInVersionOrder()
+        {
+            RunPatches(TestHost.Start(), new IRunOncePatchModuleService[] { new LaterPatch(), new EarlierPatch() }, 2);
+
+            Assert.Equal(new[] { "6.0.1", "6.1.0" }, Ran);
+            Assert.Equal(2, Details().Count(d => d.IsSuccessful));
+        }
+
+        [Fact]
+        public void FailedPatchIsRecordedAndRunAgainWhileSuccessfulOnesOfTheVersionAreSkipped()
+        {
+            ControlPanelHost host = TestHost.Start();
+            AddDetail(new RunOnceDetailDto { PatchServiceFullName = typeof(EarlierPatch).FullName, Version = "6.0.0", IsSuccessful = true });
+            AddDetail(new RunOnceDetailDto { PatchServiceFullName = typeof(LaterPatch).FullName, Version = "6.1.0", IsSuccessful = true });
+
+            RunPatches(host, new IRunOncePatchModuleService[] { new LaterPatch(), new FailingPatch(), new EarlierPatch() }, 2);
+
+            Assert.Equal(new[] { "6.0.1", "6.0.5", "6.0.5" }, Ran);
+            Assert.False(Details().Single(d => d.PatchServiceFullName == typeof(FailingPatch).FullName).IsSuccessful);
+        }
+
+        [Fact]
+        public void RunOnceWaitsForAnExistingStampToExpire()
+        {
+            ControlPanelHost host = TestHost.Start();
+            TestHost.Records.Add(new SystemSettingDto { Id = "939f956a-472c-48a7-90ad-0833968b5347634788069973380550", Type = SystemSettingType.RunOnceDto, Name = DateTime.UtcNow.AddSeconds(-297).Ticks.ToString() });
+            Stopwatch watch = Stopwatch.StartNew();
+
+            RunPatches(host, new IRunOncePatchModuleService[] { new EarlierPatch() }, 1);
+
+            Assert.InRange(watch.Elapsed.TotalSeconds, 2, 30);
+            Assert.Equal(new[] { "6.0.1" }, Ran);
+            Assert.Empty(TestHost.Records.Find<SystemSettingDto>(s => s.Type == SystemSettingType.RunOnceDto));
+        }
+
+        private static BaseJobDto WaitFinished(string jobId)
+        {
+            BaseJobDto job = TestHost.Records.First<BaseJobDto>(j => j.Id == jobId);
+            for (int i = 0; i < 100 && job.State != (int)JobState.Completed && job.State != (int)JobState.Exception; i++)
+            {
+                Thread.Sleep(100);
+            }
+            return job;
+        }
+
+        private static void RunPatches(ControlPanelHost host, IRunOncePatchModuleService[] patches, int starts)
+        {
+            DefaultPatchManagerServiceImpl manager = host.Instances.OfType<DefaultPatchManagerServiceImpl>().Single();
+            Ran.Clear();
+            manager.PatchService = patches.ToList();
+            try
+            {
+                for (int i = 0; i < starts; i++)
+                {
+                    host.Initialize();
+                }
+            }
+            finally
+            {
+                manager.PatchService = new List<IRunOncePatchModuleService>();
+            }
+        }
+
+        private static void AddDetail(RunOnceDetailDto detail)
+        {
+            TestHost.Records.Add(new SystemSettingDto { Id = Guid.NewGuid().ToString(), Type = SystemSettingType.RunOnceDetailDto, Content = detail });
+        }
+
+        private static List<RunOnceDetailDto> Details()
+        {
+            return TestHost.Records.Find<SystemSettingDto>(s => s.Type == SystemSettingType.RunOnceDetailDto).Select(s => s.Content as RunOnceDetailDto).ToList();
+        }
+
+        [PatchVersion("6.0.1")]
+        private class EarlierPatch : IRunOncePatchModuleService
+        {
+            public void Execute()
+            {
+                Ran.Add("6.0.1");
+            }
+        }
+
+        [PatchVersion("6.0.5")]
+        private class FailingPatch : IRunOncePatchModuleService
+        {
+            public void Execute()
+            {
+                Ran.Add("6.0.5");
+                throw new InvalidOperationException("patch failed");
+            }
+        }
+
+        [PatchVersion("6.1.0")]
+        private class LaterPatch : IRunOncePatchModuleService
+        {
+            public void Execute()
+            {
+                Ran.Add("6.1.0");
+            }
+        }
+    }
+}
