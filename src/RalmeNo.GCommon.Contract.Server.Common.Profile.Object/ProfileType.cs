@@ -4,6 +4,8 @@ namespace RalmeNo.GCommon.Contract.Server.Common.Profile.Object
     {
         Global,
         Service,
-        ExportLocation
+        ExportLocation,
+        FilterPolicy,
+        ColumnMapping
     }
 }

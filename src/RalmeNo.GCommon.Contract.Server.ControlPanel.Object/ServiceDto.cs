@@ -12,5 +12,6 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
         public ServiceType Type { get; set; }
         public ServiceActive Status { get; set; }
         public int LogLevel { get; set; }
+        public string FarmId { get; set; }
     }
 }

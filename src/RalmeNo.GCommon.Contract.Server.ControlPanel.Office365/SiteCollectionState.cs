@@ -2,5 +2,7 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Office365
 {
     public enum SiteCollectionState
     {
+        Normal,
+        Deleted
     }
 }

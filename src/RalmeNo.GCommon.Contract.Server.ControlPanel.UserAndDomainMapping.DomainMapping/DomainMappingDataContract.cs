@@ -2,5 +2,8 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.UserAndDomainMapping.Doma
 {
     public class DomainMappingDataContract
     {
+        public string Id { get; set; }
+
+        public string Name { get; set; }
     }
 }

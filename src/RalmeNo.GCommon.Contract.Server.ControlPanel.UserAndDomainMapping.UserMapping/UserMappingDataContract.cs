@@ -2,5 +2,8 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.UserAndDomainMapping.User
 {
     public class UserMappingDataContract
     {
+        public string Id { get; set; }
+
+        public string Name { get; set; }
     }
 }

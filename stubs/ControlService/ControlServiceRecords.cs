@@ -14,7 +14,7 @@ namespace RalmeNo.ControlService.Stub
         public static readonly Type[] KnownTypes = typeof(ServiceDto).Assembly.GetTypes()
             .Where(t => t.IsPublic && t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && t.Namespace != null
                         && t.Namespace.StartsWith("RalmeNo.GCommon.Contract") && t.GetConstructor(Type.EmptyTypes) != null)
-            .ToArray();
+            .Concat(new[] { typeof(SolutionManagerStub.Deployment) }).ToArray();
 
         private readonly List<object> records = new List<object>();
 
