@@ -7,7 +7,9 @@ using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.Threading;
+using RalmeNo.Agent.Stub;
 using RalmeNo.Common;
+using RalmeNo.Common.Util;
 using RalmeNo.Common.DataInitialization;
 using RalmeNo.ControlPanel.API.Service.RunOnceService;
 using RalmeNo.ControlPanel.API.Service.RunOnceService.Impl;
@@ -38,6 +40,8 @@ namespace RalmeNo.ControlPanel.Host
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
 
         public List<object> Instances { get; private set; }
+
+        public AgentStandIn Agent { get; private set; }
 
         public static ControlPanelHost Build(ControlServiceRecords records)
         {
@@ -80,6 +84,11 @@ namespace RalmeNo.ControlPanel.Host
             int workers, ports;
             ThreadPool.GetMaxThreads(out workers, out ports);
             ThreadPool.SetMinThreads(workers, ports);
+            string agentPort = AppSettings.GetIfExist("AgentPort");
+            if (!string.IsNullOrEmpty(agentPort))
+            {
+                Agent = AgentStandIn.Start(int.Parse(agentPort));
+            }
             foreach (object instance in Instances.Where(i => i.GetType().Assembly == typeof(LogManagerService).Assembly))
             {
                 Type[] contracts = instance.GetType().GetInterfaces().Where(i => i.IsDefined(typeof(ServiceContractAttribute), false)).ToArray();
@@ -117,6 +126,10 @@ namespace RalmeNo.ControlPanel.Host
                 serviceHost.Abort();
             }
             hosts.Clear();
+            if (Agent != null)
+            {
+                Agent.Dispose();
+            }
         }
 
         private static IEnumerable<object> Create(Assembly assembly, ControlServiceRecords records)

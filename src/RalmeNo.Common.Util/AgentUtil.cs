@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ServiceModel;
 using RalmeNo.GCommon.Contract.AveModuleContract;
+using RalmeNo.GCommon.Contract.Server.Common;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
 
 namespace RalmeNo.Common.Util
@@ -10,7 +12,13 @@ namespace RalmeNo.Common.Util
     {
         public static List<AveModule> GetAllSubModules()
         {
-            throw new NotImplementedException("issue 7");
+            return Nested(typeof(ModuleContract)).Select(t => t.GetField("Name")).Where(f => f != null)
+                .Select(f => new AveModule { Name = (string)f.GetValue(null) }).ToList();
+        }
+
+        private static IEnumerable<Type> Nested(Type type)
+        {
+            return new[] { type }.Concat(type.GetNestedTypes().SelectMany(Nested));
         }
 
         public static T AssembleProxyService<T>(ServiceDto service)

@@ -2,5 +2,6 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
 {
     public class AgentConfigInfo
     {
+        public string AgentType { get; set; }
     }
 }

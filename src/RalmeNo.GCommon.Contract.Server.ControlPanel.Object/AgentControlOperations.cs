@@ -2,5 +2,7 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
 {
     public enum AgentControlOperations
     {
+        Enable,
+        Disable
     }
 }

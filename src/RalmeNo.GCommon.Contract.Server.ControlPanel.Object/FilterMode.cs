@@ -2,6 +2,7 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
 {
     public enum FilterMode
     {
-        Contains
+        Contains,
+        NotContains
     }
 }

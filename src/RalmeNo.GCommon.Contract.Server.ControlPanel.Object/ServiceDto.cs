@@ -12,5 +12,9 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
         public ServiceType Type { get; set; }
         public ServiceActive Status { get; set; }
         public int LogLevel { get; set; }
+        public ServiceState State { get; set; }
+        public string FarmId { get; set; }
+        public string AgentType { get; set; }
+        public LicenseStatus LicenseStatus { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Object
 {
     public class ValidateResult
     {
+        public bool Valid { get; set; }
     }
 }

@@ -2,6 +2,7 @@ namespace RalmeNo.GCommon.Contract.Server.Service
 {
     public enum ServiceControllerResult
     {
-        OperationSucceed
+        OperationSucceed,
+        OperationFailed
     }
 }

@@ -2,5 +2,6 @@ namespace RalmeNo.GCommon.Contract.Tree.Object
 {
     public class SPTreeNodeDto
     {
+        public string FarmId { get; set; }
     }
 }
