@@ -51,6 +51,21 @@ namespace ControlPanel.Tests
         }
 
         [Fact]
+        public void SaveChangesTheLogLevelOnTheAgentAndInTheServiceRecord()
+        {
+            var logManager = TestHost.Client<IMLogManagerService>("LogManagerService");
+            ControlPanelHost host = TestHost.Start();
+            int agentPort = int.Parse(AppSettings.GetIfExist("AgentPort"));
+            TestHost.Records.Add(new ServiceDto { Id = "agent", Type = ServiceType.Agent, Address = "127.0.0.1", Port = agentPort, Status = ServiceActive.Active });
+
+            logManager.Save(new Dictionary<string, int> { { "agent", 4 } }, new LogManagerDto { TotalLog = 5, PerSizeLog = 10 });
+
+            LogConfig sent = host.Agent.LogConfigs.Last();
+            Assert.Equal(new[] { 4, 5, 10 }, new[] { sent.LogLevel, sent.MaxFileCount, sent.MaxFileSize });
+            Assert.Equal(4, TestHost.Records.First<ServiceDto>(s => s.Id == "agent").LogLevel);
+        }
+
+        [Fact]
         public void CollectedLogsDownloadAsZipWithTheControlServiceLog()
         {
             IDownloadable download = TestHost.Start().Get<IDownloadable>();
