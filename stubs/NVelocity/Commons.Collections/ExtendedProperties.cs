@@ -11,5 +11,12 @@ namespace Commons.Collections
         {
             properties[key] = value;
         }
+
+        public string GetString(string key)
+        {
+            object value;
+            properties.TryGetValue(key, out value);
+            return value as string;
+        }
     }
 }

@@ -6,13 +6,13 @@ namespace NVelocity
 {
     public class VelocityContext : IContext
     {
-        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        internal readonly Dictionary<string, object> Values = new Dictionary<string, object>();
 
         public object Put(string key, object value)
         {
             object previous;
-            values.TryGetValue(key, out previous);
-            values[key] = value;
+            Values.TryGetValue(key, out previous);
+            Values[key] = value;
             return previous;
         }
     }
