@@ -2,6 +2,7 @@ namespace RalmeNo.GCommon.Contract.Server.ControlPanel.Reporting.UserNotificatio
 {
     public enum SendLog
     {
+        No,
         Yes
     }
 }
