@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using RalmeNo.ControlPanel.API.Service.Notification;
+using RalmeNo.GCommon.Contract.Server.Common;
+using RalmeNo.GCommon.Contract.Server.Common.Profile.Object;
+using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.Reporting.UserNotificationSettings.Object;
 using Xunit;
 
@@ -41,6 +44,28 @@ namespace ControlPanel.Tests
 
             Assert.Equal(new[] { "a@x.org", "b@x.org", "c@x.org" }, NotificationUtil.GetReceivers(users));
             Assert.Empty(NotificationUtil.GetReceivers(" ; "));
+        }
+
+        [Fact]
+        public void GenerateModudeNameNamesTheModuleOfTheJobCategory()
+        {
+            TestHost.Start();
+
+            Assert.Equal("Granular Backup", NotificationUtil.GenerateModudeName(new BaseJobDto { Category = (int)PlanCategory.GranularBackup }));
+            Assert.Equal("Vault", NotificationUtil.GenerateModudeName(new BaseJobDto { Category = (int)PlanCategory.VMRestore }));
+            Assert.Equal(string.Empty, NotificationUtil.GenerateModudeName(new BaseJobDto { Category = (int)PlanCategory.LogManager }));
+            Assert.Equal(string.Empty, NotificationUtil.GenerateModudeName(null));
+        }
+
+        [Fact]
+        public void GetSameProfileFindsTheOtherProfilesWithTheSameNotification()
+        {
+            ProfileDto[] profiles = { NotificationTests.Profile("a", ProfileType.Global, false), NotificationTests.Profile("b", ProfileType.Global, false, " sum@x.org "), NotificationTests.Profile("c", ProfileType.Global, false, "c@x.org") };
+            ProfileDto profile = profiles[0], same = profiles[1];
+            same.Id = "b";
+
+            Assert.Equal(new[] { same }, NotificationUtil.GetSameProfile(profile, profiles));
+            Assert.Equal(new[] { profile, same }, NotificationUtil.GetSameProfile((NotificationDto)profile.Content, profiles));
         }
     }
 }
