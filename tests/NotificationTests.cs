@@ -100,7 +100,7 @@ namespace ControlPanel.Tests
                 List<string> mails = server.Messages(4);
 
                 Assert.Equal(4, mails.Count);
-                Assert.Contains("To: sum@x.org, det@x.org", mails.Single(m => m.Contains("Subject: logs")));
+                Assert.Matches("(?s)To: sum@x.org, det@x.org.*filename=LogManager-AllLog\\d+.zip", mails.Single(m => m.Contains("Subject: logs")));
                 Assert.Equal(2, mails.Count(m => m.Contains("To: sum@x.org\n") && !m.Contains("filename=")));
                 string detail = mails.Single(m => m.Contains("To: det@x.org"));
                 Assert.Matches("(?s)Subject: second.*<p>Module: Granular Backup</p>.*<tr><td>Job ID</td><td>J1</td></tr>.*filename=report.zip", detail);
