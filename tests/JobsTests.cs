@@ -10,6 +10,7 @@ using RalmeNo.Common;
 using RalmeNo.Common.Util;
 using RalmeNo.ControlPanel.API.Service.RunOnceService.Impl;
 using RalmeNo.ControlPanel.Host;
+using RalmeNo.ControlPanel.Service.LogManager;
 using RalmeNo.GCommon.Contract.Common;
 using RalmeNo.GCommon.Contract.ControlItems.JobMonitor;
 using RalmeNo.GCommon.Contract.Server.Common;
@@ -68,7 +69,7 @@ namespace ControlPanel.Tests
         [Fact]
         public void CollectedLogsDownloadAsZipWithTheControlServiceLog()
         {
-            IDownloadable download = TestHost.Start().Get<IDownloadable>();
+            IDownloadable download = TestHost.Start().Get<LogManagerService>();
             TestHost.Records.Add(new ServiceDto { Id = "control", Type = ServiceType.ControlService, Status = ServiceActive.Active });
             var query = new NameValueCollection { { "fileName", "logs.zip" }, { "control", "" } };
 

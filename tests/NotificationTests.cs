@@ -117,14 +117,18 @@ namespace ControlPanel.Tests
                 TestHost.Records.Add(new BaseJobDto { Id = "J2", State = (int)JobState.Exception, Category = (int)PlanCategory.VMBackup });
                 ProfileDto profile = Profile("P", ProfileType.Global, false);
                 profile.Id = "P1";
+                var notification = (NotificationDto)profile.Content;
+                notification.UserSettings.Add(new UserSetting { Receivers = "det@x.org", Report = ReportRecipient.Detail });
+                notification.DetailReprotLevels = ReportLevel.DetailFailureOnly;
                 TestHost.Records.Add(profile);
 
                 emailSender.SendEmail(new EmailMessageDto { Subject = "Hello", Title = "Greeting", Receivers = "a@x.org; b@x.org", DetailMap = new Dictionary<string, object> { { "Size", "3 GB" } } });
-                emailSender.SendNotification(new EmailMessageDto { Subject = "Job", Title = "Job report", JobId = "J2", NotificationProfileId = "P1", EmailTemplate = EmailTemplate.Summary });
-                List<string> mails = server.Messages(2);
+                emailSender.SendNotification(new EmailMessageDto { Subject = "Job", Title = "Job report", JobId = "J2", NotificationProfileId = "P1", EmailTemplate = EmailTemplate.Summary, AttachmentName = "J2.zip" });
+                List<string> mails = server.Messages(3);
 
                 Assert.Matches("(?s)To: a@x.org, b@x.org.*<h3>Greeting</h3>.*<tr><td>Size</td><td>3 GB</td></tr>", mails[0]);
-                Assert.Matches("(?s)To: sum@x.org.*<h3>Job report</h3>.*<p>Module: Vault</p>", mails[1]);
+                Assert.Matches("(?s)To: sum@x.org.*<h3>Job report</h3>.*<p>Module: Vault</p>", mails.Single(m => m.Contains("To: sum@x.org")));
+                Assert.Matches("(?s)To: det@x.org.*filename=J2.zip", mails.Single(m => m.Contains("To: det@x.org")));
             }
         }
 

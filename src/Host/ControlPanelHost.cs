@@ -31,10 +31,12 @@ namespace RalmeNo.ControlPanel.Host
             { "RalmeNo.ControlPanel.Service.JobActionService.Impl.JobMonitorDownloadLogs", typeof(LogManagerService) }
         };
 
-        private static readonly Dictionary<Type, Type> Preferred = new Dictionary<Type, Type>
+        // the implementation an injected property takes where several could serve, by property name
+        private static readonly Dictionary<string, Type> Preferred = new Dictionary<string, Type>
         {
-            { typeof(IPatchServiceManager), typeof(DefaultPatchManagerServiceImpl) },
-            { typeof(IDownloadable), typeof(LogManagerService) }
+            { "DefaultPatchServiceManager", typeof(DefaultPatchManagerServiceImpl) },
+            { "LogManagerDownloader", typeof(LogManagerService) },
+            { "Downloadable", typeof(JobReportDownloader) }
         };
 
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
@@ -152,11 +154,11 @@ namespace RalmeNo.ControlPanel.Host
                    && (standIns || type.GetInterfaces().Any(i => i.Namespace != null && i.Namespace.StartsWith("RalmeNo")) || type.Name == "SubJobManager");
         }
 
-        private object Get(Type type)
+        private object Get(Type type, string propertyName = "")
         {
             Type preferred;
             List<object> candidates = Instances.Where(type.IsInstanceOfType).ToList();
-            if (Preferred.TryGetValue(type, out preferred))
+            if (Preferred.TryGetValue(propertyName, out preferred))
             {
                 candidates = candidates.Where(c => c.GetType() == preferred).ToList();
             }
@@ -181,7 +183,7 @@ namespace RalmeNo.ControlPanel.Host
                 {
                     continue;
                 }
-                object value = Get(property.PropertyType);
+                object value = Get(property.PropertyType, property.Name);
                 if (value == null && typeof(IList).IsAssignableFrom(property.PropertyType) && property.PropertyType.IsGenericType)
                 {
                     value = Activator.CreateInstance(property.PropertyType);

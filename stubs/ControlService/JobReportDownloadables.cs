@@ -15,35 +15,35 @@ namespace RalmeNo.ControlService.Stub
         {
             Add(0, new JobReportDownloader(records));
         }
+    }
 
-        private class JobReportDownloader : IDownloadable
+    public class JobReportDownloader : IDownloadable
+    {
+        private readonly ControlServiceRecords records;
+
+        public JobReportDownloader(ControlServiceRecords records)
         {
-            private readonly ControlServiceRecords records;
+            this.records = records;
+        }
 
-            public JobReportDownloader(ControlServiceRecords records)
+        public Stream GetDownloadStream(NameValueCollection queryString)
+        {
+            BaseJobDto job = records.First<BaseJobDto>(j => j.Id == queryString["jobId"]);
+            if (job == null)
             {
-                this.records = records;
+                return null;
             }
+            var stream = new MemoryStream();
+            using (var zip = new ZipFile())
+            {
+                zip.AddEntry(job.Id + ".csv", "Id,Type,State,Category\r\n" + string.Join(",", job.Id, job.Type, job.State, job.Category));
+                zip.Save(stream);
+            }
+            return stream;
+        }
 
-            public Stream GetDownloadStream(NameValueCollection queryString)
-            {
-                BaseJobDto job = records.First<BaseJobDto>(j => j.Id == queryString["jobId"]);
-                if (job == null)
-                {
-                    return null;
-                }
-                var stream = new MemoryStream();
-                using (var zip = new ZipFile())
-                {
-                    zip.AddEntry(job.Id + ".csv", "Id,Type,State,Category\r\n" + string.Join(",", job.Id, job.Type, job.State, job.Category));
-                    zip.Save(stream);
-                }
-                return stream;
-            }
-
-            public void DownloadCompleted(NameValueCollection queryString)
-            {
-            }
+        public void DownloadCompleted(NameValueCollection queryString)
+        {
         }
     }
 }
