@@ -7,7 +7,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using RalmeNo.Common;
-using RalmeNo.Common.AveLicense.Interfaces;
 using RalmeNo.ControlPanel.API.Service.Notification;
 using RalmeNo.GCommon.Contract.AveLicense;
 using RalmeNo.GCommon.Contract.Server.Common;
@@ -136,21 +135,11 @@ namespace ControlPanel.Tests
         public void NotificationComponentBrandsTextWithTheProductName()
         {
             var component = TestHost.Client<INotificationComponent>("NotificationComponent");
-            const string LicenseController = "RalmeNo.Common.AveLicense.Impls.AveLicenseController";
-            object controller = AvePlatformModuleAndServiceManager.ResolveInstance(LicenseController);
 
             Assert.Equal("DocAve 6 Job Report", component.GetSubject("Job Report"));
             Assert.Equal("DocAve 6 Title", component.GetTitle("Title"));
             Assert.Equal("Sent by DocAve 6.", component.GetFormatString("Sent by {0}."));
-            AvePlatformModuleAndServiceManager.Register(LicenseController, new SmspLicenseController());
-            try
-            {
-                Assert.Equal("SMSP 7 Job Report", component.GetSubject("Job Report"));
-            }
-            finally
-            {
-                AvePlatformModuleAndServiceManager.Register(LicenseController, controller);
-            }
+            TestHost.WithProductType(ProductType.SMSP, () => Assert.Equal("SMSP 7 Job Report", component.GetSubject("Job Report")));
         }
 
         internal static ProfileDto Profile(string name, ProfileType type, bool isDefault, string receivers = "sum@x.org")
@@ -176,13 +165,6 @@ namespace ControlPanel.Tests
             return new NotificationMessage { JobId = "J1", Subject = subject, Title = "Backup report", AttachmentName = "report.zip", JobDetailMap = details, Notification = notification };
         }
 
-        private class SmspLicenseController : ILicenseController
-        {
-            public ProductType GetBuildInProductType()
-            {
-                return ProductType.SMSP;
-            }
-        }
 
         // Debian's aiosmtpd on a free port of 127.0.0.1: its default handler prints each message it receives
         private sealed class MailServer : IDisposable

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using RalmeNo.ControlService.Stub;
-using RalmeNo.GCommon.Contract.CentralAdmin.Object;
 using RalmeNo.GCommon.Contract.Server.Common.ExportLocation;
 using RalmeNo.GCommon.Contract.Server.Common.ExportLocation.Object;
 using RalmeNo.GCommon.Contract.Server.Common.Profile.Object;

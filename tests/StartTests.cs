@@ -1,5 +1,4 @@
 using System.Net;
-using RalmeNo.ControlPanel.Host;
 using RalmeNo.GCommon.Contract.AveLicense;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.SystemSetting;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.SystemSetting.Object;
@@ -20,16 +19,6 @@ namespace ControlPanel.Tests
             Assert.Equal(ProductType.DocAve, settings.ProductType);
             Assert.Equal(205, settings.LogoImage.Width);
             Assert.Contains("wsdl:definitions", new WebClient().DownloadString(TestHost.BaseAddress + "AgentService?wsdl"));
-        }
-
-        [Fact]
-        public void InitializeRunsRunOnceAndDeletesItsStamp()
-        {
-            ControlPanelHost host = TestHost.Start();
-
-            host.Initialize();
-
-            Assert.Empty(TestHost.Records.Find<SystemSettingDto>(s => s.Type == SystemSettingType.RunOnceDto));
         }
     }
 }

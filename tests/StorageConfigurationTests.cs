@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using RalmeNo.Common;
-using RalmeNo.Common.AveLicense.Interfaces;
 using RalmeNo.GCommon.Contract.AveLicense;
 using RalmeNo.GCommon.Contract.Server.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.SystemProfile;
@@ -13,8 +11,6 @@ namespace ControlPanel.Tests
 {
     public class StorageConfigurationTests
     {
-        private const string LicenseControllerName = "RalmeNo.Common.AveLicense.Impls.AveLicenseController";
-
         [Fact]
         public void ValidatePhysicalDeviceSavesAFolderDeviceWhoseFreeSpaceSuffices()
         {
@@ -106,36 +102,15 @@ namespace ControlPanel.Tests
             }
             var moveTo3 = new List<StroagePolicyContentDto> { new StroagePolicyContentDto { MoveLogicalDeviceId = "3" } };
             TestHost.Records.Add(new StoragePolicyDto { Id = "7m", PrimaryStorage = new LogicalDeviceDto { Type = 7 }, RetentionOption = new StoragePolicyRetentionOption { BackupRetentionRules = moveTo3 } });
-            object controller = AvePlatformModuleAndServiceManager.ResolveInstance(LicenseControllerName);
-            try
+            foreach (ProductType product in new[] { ProductType.DocAve, ProductType.StorageOptimization, ProductType.SMSP })
             {
-                foreach (ProductType product in new[] { ProductType.DocAve, ProductType.StorageOptimization, ProductType.SMSP })
+                bool all = product == ProductType.SMSP;
+                TestHost.WithProductType(product, () =>
                 {
-                    AvePlatformModuleAndServiceManager.Register(LicenseControllerName, new FixedLicense(product));
-                    bool all = product == ProductType.SMSP;
                     Assert.Equal(all ? new[] { "7", "3" } : new[] { "7" }, physical.GetPhysicalDeviceByLicenseAndState(0).Select(d => d.Id));
                     Assert.Equal(all ? new[] { "7", "3" } : new[] { "7" }, logical.GetLogicalDeviceByStateAndLicense(0).Select(d => d.Id));
                     Assert.Equal(all ? new[] { "7", "3", "7m" } : new[] { "7" }, policies.GetStoragePolicyByStateAndLicense(0).Select(p => p.Id));
-                }
-            }
-            finally
-            {
-                AvePlatformModuleAndServiceManager.Register(LicenseControllerName, controller);
-            }
-        }
-
-        private class FixedLicense : ILicenseController
-        {
-            private readonly ProductType product;
-
-            public FixedLicense(ProductType product)
-            {
-                this.product = product;
-            }
-
-            public ProductType GetBuildInProductType()
-            {
-                return product;
+                });
             }
         }
     }

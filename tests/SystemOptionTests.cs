@@ -40,7 +40,7 @@ namespace ControlPanel.Tests
             ILicenseController licenseController = service.LicenseController;
             try
             {
-                service.LicenseController = new OnPremiseLicense();
+                service.LicenseController = new FixedProductType(ProductType.OnPremise);
                 Assert.Equal(new[] { "ja-JP", "fr-FR", "en-US" }, client.GetAllUsableLanguages().Select(l => l.Culture));
             }
             finally
@@ -156,14 +156,6 @@ namespace ControlPanel.Tests
         private static void StoreBasicSetting(SystemSettingContent content)
         {
             TestHost.Records.Add(new SystemSettingDto { Id = "basic", Name = SystemSettingType.BasicSetting.ToString(), Type = SystemSettingType.BasicSetting, Content = content });
-        }
-
-        private class OnPremiseLicense : ILicenseController
-        {
-            public ProductType GetBuildInProductType()
-            {
-                return ProductType.OnPremise;
-            }
         }
     }
 }

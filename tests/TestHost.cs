@@ -1,8 +1,12 @@
+using System;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using RalmeNo.Common;
+using RalmeNo.Common.AveLicense.Interfaces;
 using RalmeNo.ControlPanel.Host;
 using RalmeNo.ControlService.Stub;
+using RalmeNo.GCommon.Contract.AveLicense;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -44,6 +48,24 @@ namespace ControlPanel.Tests
             return new ChannelFactory<T>(ControlPanelHost.CreateBinding(), new EndpointAddress(BaseAddress + serviceName)).CreateChannel();
         }
 
+        /// <summary>
+        /// Runs the action with the program's licence controller answering another build-in product type.
+        /// </summary>
+        public static void WithProductType(ProductType productType, Action action)
+        {
+            const string name = "RalmeNo.Common.AveLicense.Impls.AveLicenseController";
+            object controller = AvePlatformModuleAndServiceManager.ResolveInstance(name);
+            AvePlatformModuleAndServiceManager.Register(name, new FixedProductType(productType));
+            try
+            {
+                action();
+            }
+            finally
+            {
+                AvePlatformModuleAndServiceManager.Register(name, controller);
+            }
+        }
+
         public static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -51,6 +73,21 @@ namespace ControlPanel.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+    }
+
+    internal class FixedProductType : ILicenseController
+    {
+        private readonly ProductType productType;
+
+        public FixedProductType(ProductType productType)
+        {
+            this.productType = productType;
+        }
+
+        public ProductType GetBuildInProductType()
+        {
+            return productType;
         }
     }
 }

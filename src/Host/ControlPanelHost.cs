@@ -11,11 +11,9 @@ using RalmeNo.Agent.Stub;
 using RalmeNo.Common;
 using RalmeNo.Common.Util;
 using RalmeNo.Common.DataInitialization;
-using RalmeNo.ControlPanel.API.Service.RunOnceService;
 using RalmeNo.ControlPanel.API.Service.RunOnceService.Impl;
 using RalmeNo.ControlPanel.Service.LogManager;
 using RalmeNo.ControlService.Stub;
-using RalmeNo.GCommon.Contract.Server.Common.Download;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.SystemSetting;
 
 namespace RalmeNo.ControlPanel.Host
