@@ -10,6 +10,7 @@ using RalmeNo.Common;
 using RalmeNo.Common.Util;
 using RalmeNo.ControlPanel.API.Service.RunOnceService.Impl;
 using RalmeNo.ControlPanel.Host;
+using RalmeNo.ControlPanel.Service.JobActionService.Impl;
 using RalmeNo.ControlPanel.Service.LogManager;
 using RalmeNo.GCommon.Contract.Common;
 using RalmeNo.GCommon.Contract.ControlItems.JobMonitor;
@@ -64,14 +65,16 @@ namespace ControlPanel.Tests
             LogConfig sent = host.Agent.LogConfigs.Last();
             Assert.Equal(new[] { 4, 5, 10 }, new[] { sent.LogLevel, sent.MaxFileCount, sent.MaxFileSize });
             Assert.Equal(4, TestHost.Records.First<ServiceDto>(s => s.Id == "agent").LogLevel);
+            Assert.Equal(new[] { 5, 10 }, new[] { logManager.GetSystemSettings().TotalLog, logManager.GetSystemSettings().PerSizeLog });
         }
 
         [Fact]
-        public void CollectedLogsDownloadAsZipWithTheControlServiceLog()
+        public void CollectedLogsOfALogJobDownloadAsZipWithTheControlServiceLog()
         {
-            IDownloadable download = TestHost.Start().Get<LogManagerService>();
+            var logManager = TestHost.Client<IMLogManagerService>("LogManagerService");
+            IDownloadable download = TestHost.Start().Get<JobMonitorDownloadLogs>();
             TestHost.Records.Add(new ServiceDto { Id = "control", Type = ServiceType.ControlService, Status = ServiceActive.Active });
-            var query = new NameValueCollection { { "fileName", "logs.zip" }, { "control", "" } };
+            var query = new NameValueCollection { { "jobId", logManager.RunNow(new List<string> { "control" }, null) }, { "fileName", "logs.zip" } };
 
             using (Stream stream = download.GetDownloadStream(query))
             using (ZipFile zip = ZipFile.Read(stream))
@@ -101,9 +104,10 @@ namespace ControlPanel.Tests
                 }
             });
 
-            pruning.SchedulePruneNow(pruning.GetPruningSettings());
+            string jobId = pruning.SchedulePruneNow(pruning.GetPruningSettings());
 
             JobPruningJobDto job = TestHost.Records.All<JobPruningJobDto>().Single();
+            Assert.Equal(job.Id, jobId);
             List<JobPruningRuleDetailDto> rules = TestHost.Records.Find<SubJobDto>(s => s.ParentId == job.Id).OrderBy(s => s.Id)
                 .Select(s => SerializerHelper.DeserializeByDataContractSerializer<JobPruningRuleDetailDto>(s.JobContext.Content)).ToList();
             Assert.StartsWith(ModuleContract.DocAvePlatform.ControlPanel.JobPruning.JOB_TYPE_JOB_PRUNING, job.Id);

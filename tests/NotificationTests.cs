@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Ionic.Zip;
 using RalmeNo.Common;
 using RalmeNo.ControlPanel.API.Service.Notification;
 using RalmeNo.GCommon.Contract.AveLicense;
@@ -87,6 +89,7 @@ namespace ControlPanel.Tests
                 var sender = TestHost.Client<INotificationSender>("NotificationSender");
                 TestHost.Records.Add(Setting(server.Port));
                 TestHost.Records.Add(new BaseJobDto { Id = "J1", Type = "Backup", State = (int)JobState.Completed, Category = (int)PlanCategory.GranularBackup });
+                TestHost.Records.Add(new ServiceDto { Id = "control", Type = ServiceType.ControlService, Status = ServiceActive.Active });
 
                 sender.SendNotification(Message("first", ReportLevel.DetailFailureOnly));
                 server.Messages(1);
@@ -99,7 +102,12 @@ namespace ControlPanel.Tests
                 List<string> mails = server.Messages(4);
 
                 Assert.Equal(4, mails.Count);
-                Assert.Matches("(?s)To: sum@x.org, det@x.org.*filename=LogManager-AllLog\\d+.zip", mails.Single(m => m.Contains("Subject: logs")));
+                Match logMail = Regex.Match(mails.Single(m => m.Contains("Subject: logs")), "(?s)To: sum@x.org, det@x.org.*filename=LogManager-AllLog\\d+.zip.*?\n\n([A-Za-z0-9+/\n]+)");
+                string zip = logMail.Groups[1].Value.Replace("\n", "");
+                using (ZipFile attachment = ZipFile.Read(new MemoryStream(Convert.FromBase64String(zip.PadRight((zip.Length + 3) / 4 * 4, '=')))))
+                {
+                    Assert.NotNull(attachment["JobLogs/jobLogs.zip"]);
+                }
                 Assert.Equal(2, mails.Count(m => m.Contains("To: sum@x.org\n") && !m.Contains("filename=")));
                 string detail = mails.Single(m => m.Contains("To: det@x.org"));
                 Assert.Matches("(?s)Subject: second.*<p>Module: Granular Backup</p>.*<tr><td>Job ID</td><td>J1</td></tr>.*filename=report.zip", detail);

@@ -12,6 +12,7 @@ using RalmeNo.Common;
 using RalmeNo.Common.Util;
 using RalmeNo.Common.DataInitialization;
 using RalmeNo.ControlPanel.API.Service.RunOnceService.Impl;
+using RalmeNo.ControlPanel.Service.JobActionService.Impl;
 using RalmeNo.ControlPanel.Service.LogManager;
 using RalmeNo.ControlService.Stub;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.SystemSetting;
@@ -24,16 +25,11 @@ namespace RalmeNo.ControlPanel.Host
     /// </summary>
     public class ControlPanelHost : IDisposable
     {
-        private static readonly Dictionary<string, Type> ResolvedAliases = new Dictionary<string, Type>
-        {
-            { "RalmeNo.ControlPanel.Service.JobActionService.Impl.JobMonitorDownloadLogs", typeof(LogManagerService) }
-        };
-
         // the implementation an injected property takes where several could serve, by property name
         private static readonly Dictionary<string, Type> Preferred = new Dictionary<string, Type>
         {
             { "DefaultPatchServiceManager", typeof(DefaultPatchManagerServiceImpl) },
-            { "LogManagerDownloader", typeof(LogManagerService) },
+            { "LogManagerDownloader", typeof(JobMonitorDownloadLogs) },
             { "Downloadable", typeof(JobReportDownloader) }
         };
 
@@ -51,10 +47,6 @@ namespace RalmeNo.ControlPanel.Host
             foreach (object instance in host.Instances)
             {
                 AvePlatformModuleAndServiceManager.Register(instance.GetType().FullName, instance);
-            }
-            foreach (KeyValuePair<string, Type> alias in ResolvedAliases)
-            {
-                AvePlatformModuleAndServiceManager.Register(alias.Key, host.Get(alias.Value));
             }
             foreach (object instance in host.Instances)
             {

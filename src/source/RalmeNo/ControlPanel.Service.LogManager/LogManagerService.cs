@@ -334,6 +334,7 @@ namespace RalmeNo.ControlPanel.Service.LogManager
         public void Save(Dictionary<string, int> loglevel, LogManagerDto dto)
         {
             ChangeLogLevel(loglevel, dto);
+            SaveLogSetting(dto);
         }
 
         private ServiceDtoConfigResult ChangeLogLevel( Dictionary<string,int> loglevel, LogManagerDto logDto )

@@ -56,7 +56,7 @@ namespace ControlPanelAPI.Service.JobPruning
             JobPruningJobDto mainJob = CreateMainJob(state, planId);
             CreateSubJob(mainJob, settings);
             JobChecker.Notification(mainJob, new SimpleSerialModel());
-            return null;
+            return mainJob.Id;
         }
 
         private void SaveNotificationInfo(JobPruningPlanDto dto, ProfileDto profile)
