@@ -148,12 +148,19 @@ namespace ControlPanel.Tests
         }
 
         [Fact]
-        public void PatchModulesRunOnceAtStartInVersionOrder()
+        public void VersionPatchManagersRunOnceAtStartInVersionOrder()
         {
-            RunPatches(TestHost.Start(), new IRunOncePatchModuleService[] { new LaterPatch(), new EarlierPatch() }, 2);
+            ControlPanelHost host = TestHost.Start();
+            host.Initialize();
 
-            Assert.Equal(new[] { "6.0.1", "6.1.0" }, Ran);
-            Assert.Equal(2, Details().Count(d => d.IsSuccessful));
+            Assert.Equal(new[] { "6.0.1.0000 True", "6.1.0.0000 True" }, Details().Select(d => d.Version + " " + d.IsSuccessful));
+            Assert.Equal(new[] { typeof(PatchManager6_0_1_0000Impl).FullName, typeof(PatchManager6_1_0_0000Impl).FullName }, Details().Select(d => d.PatchServiceFullName));
+            TestHost.Records.Remove<SystemSettingDto>(s => s.Type == SystemSettingType.RunOnceDetailDto);
+            AddDetail(new RunOnceDetailDto { PatchServiceFullName = typeof(PatchManager6_0_1_0000Impl).FullName, Version = "6.0.1.0000", IsSuccessful = true, Detail = "earlier start" });
+            AddDetail(new RunOnceDetailDto { PatchServiceFullName = typeof(PatchManager6_1_0_0000Impl).FullName, Version = "6.1.0.0000", IsSuccessful = true, Detail = "earlier start" });
+            host.Initialize();
+
+            Assert.Equal(new[] { "earlier start", "earlier start" }, Details().Select(d => d.Detail));
         }
 
         [Fact]
@@ -196,6 +203,7 @@ namespace ControlPanel.Tests
         private static void RunPatches(ControlPanelHost host, IRunOncePatchModuleService[] patches, int starts)
         {
             DefaultPatchManagerServiceImpl manager = host.Instances.OfType<DefaultPatchManagerServiceImpl>().Single();
+            List<IRunOncePatchModuleService> started = manager.PatchService;
             Ran.Clear();
             manager.PatchService = patches.ToList();
             try
@@ -207,7 +215,7 @@ namespace ControlPanel.Tests
             }
             finally
             {
-                manager.PatchService = new List<IRunOncePatchModuleService>();
+                manager.PatchService = started;
             }
         }
 

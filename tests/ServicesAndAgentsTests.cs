@@ -5,6 +5,7 @@ using System.Security.Cryptography;
 using System.Text;
 using ControlPanelAPI.Service.Monitor;
 using RalmeNo.Agent.Stub;
+using RalmeNo.Common;
 using RalmeNo.Common.Util;
 using RalmeNo.GCommon.Contract.AveModuleContract;
 using RalmeNo.GCommon.Contract.Server.ControlPanel;
@@ -73,22 +74,16 @@ namespace ControlPanel.Tests
         }
 
         [Fact]
-        public void CacheSettingIsInUseWhenAnAspectSaysSo()
+        public void CacheSettingIsInUseWhileAnUnfinishedSubJobNamesTheService()
         {
-            List<ICacheSettingValidateAspect> aspects = TestHost.Start().Get<ServManageService>().ValidateAspects;
             IMServManageService client = TestHost.Client<IMServManageService>("ServManageService");
+            TestHost.Records.Add(new SubJobDto { Id = "running", State = (int)JobState.Running });
+            TestHost.Records.Add(new JobContextDto { JobId = "running", Content = "used" });
+            TestHost.Records.Add(new SubJobDto { Id = "ended", State = (int)JobState.Completed });
+            TestHost.Records.Add(new JobContextDto { JobId = "ended", Content = "free" });
 
-            Assert.False(client.IsCacheSettingInUse("used"));
-            aspects.Add(new UsedAspect());
-            try
-            {
-                Assert.True(client.IsCacheSettingInUse("used"));
-                Assert.False(client.IsCacheSettingInUse("free"));
-            }
-            finally
-            {
-                aspects.Clear();
-            }
+            Assert.True(client.IsCacheSettingInUse("used"));
+            Assert.False(client.IsCacheSettingInUse("free"));
         }
 
         [Fact]
@@ -159,14 +154,6 @@ namespace ControlPanel.Tests
 
             Assert.Equal(new[] { "a1" }, client.FilterAgent(agents, FilterMode.Contains).Select(a => a.Id));
             Assert.Equal(new[] { "gone" }, client.FilterAgent(agents, FilterMode.NotContains).Select(a => a.Id));
-        }
-
-        private class UsedAspect : ICacheSettingValidateAspect
-        {
-            public bool ValidateUsedCacheSetting(string serviceId)
-            {
-                return serviceId == "used";
-            }
         }
     }
 }

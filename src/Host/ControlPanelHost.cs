@@ -176,7 +176,14 @@ namespace RalmeNo.ControlPanel.Host
                 object value = Get(property.PropertyType, property.Name);
                 if (value == null && typeof(IList).IsAssignableFrom(property.PropertyType) && property.PropertyType.IsGenericType)
                 {
-                    value = Activator.CreateInstance(property.PropertyType);
+                    // every instance that is an item, unless the owner is one itself
+                    Type item = property.PropertyType.GetGenericArguments()[0];
+                    var list = (IList)Activator.CreateInstance(property.PropertyType);
+                    foreach (object candidate in Instances.Where(i => i != instance && item.IsInstanceOfType(i) && !item.IsInstanceOfType(instance)))
+                    {
+                        list.Add(candidate);
+                    }
+                    value = list;
                 }
                 if (value != null && value != instance)
                 {

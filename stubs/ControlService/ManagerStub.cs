@@ -72,7 +72,11 @@ namespace RalmeNo.ControlService.Stub
         {
             foreach (string id in ids)
             {
-                GetService(id).LicenseStatus = licenseStatus;
+                ServiceDto service = GetService(id);
+                if (service != null)
+                {
+                    service.LicenseStatus = licenseStatus;
+                }
             }
         }
 

@@ -5,7 +5,7 @@ using RalmeNo.GCommon.Contract.Server.Common.RunOnce;
 namespace RalmeNo.ControlPanel.API.Service.RunOnceService.Impl
 {
     [PatchVersionAttribute("6.1.0.0000")]
-    public class PatchManager6_1_0_0000Impl:IPatchServiceManager
+    public class PatchManager6_1_0_0000Impl:IPatchServiceManager, IRunOncePatchModuleService
     {
         public List<IRunOncePatchModuleService> PatchService { get; set; }
 
@@ -15,6 +15,11 @@ namespace RalmeNo.ControlPanel.API.Service.RunOnceService.Impl
             {
                 patch.Execute();
             }
+        }
+
+        public void Execute()
+        {
+            ExecutePatch();
         }
     }
 }

@@ -5,7 +5,7 @@ using RalmeNo.GCommon.Contract.Server.Common.RunOnce;
 namespace RalmeNo.ControlPanel.API.Service.RunOnceService.Impl
 {
     [PatchVersionAttribute("6.0.1.0000")]
-    class PatchManager6_0_1_0000Impl:IPatchServiceManager
+    class PatchManager6_0_1_0000Impl:IPatchServiceManager, IRunOncePatchModuleService
     {
         public List<IRunOncePatchModuleService> PatchService { get; set; }
 
@@ -15,6 +15,11 @@ namespace RalmeNo.ControlPanel.API.Service.RunOnceService.Impl
             {
                 patch.Execute();
             }
+        }
+
+        public void Execute()
+        {
+            ExecutePatch();
         }
     }
 }
