@@ -70,11 +70,18 @@ namespace ControlPanel.Tests
         public void StoragePolicyCreatedIsReadBackAndFoundByItsLogicalDevice()
         {
             var policies = TestHost.Client<IMStoragePolicyService>("StoragePolicyAPIService");
+            var logical = TestHost.Client<IMLogicalDeviceService>("LogicalDeviceAPIService");
+            var tape = new PhysicalDeviceDto { Id = "pd-t", Name = "Tape", Path = "tsm://node" };
+            TestHost.Records.Add(tape);
+            var order = new List<PhysicalDeviceOrderDto> { new PhysicalDeviceOrderDto { PhysicalDeviceId = "pd-t" } };
+            TestHost.Records.Add(new LogicalDeviceDto { Id = "l1", PhysicalDeviceOrderDtos = order, PhysicalDrives = new List<PhysicalDeviceDto> { tape } });
 
             string id = policies.CreateStoragePolicy(new StoragePolicyDto { Name = "Daily", PrimaryStorage = new LogicalDeviceDto { Id = "l1" } });
 
             Assert.Equal("Daily", policies.GetStoragePolicyById(id).Name);
             Assert.Equal(id, policies.GetStoragePolicyByLogicalDeviceId("l1").Single().Id);
+            Assert.Empty(policies.GetStoragePolicyFreeSpaceById(id).PrimaryStorage.PhysicalDrives);
+            Assert.Equal("pd-t", logical.GetLogicalDeviceById("l1").PhysicalDrives.Single().Id);
         }
 
         [Fact]

@@ -31,6 +31,18 @@ namespace RalmeNo.ControlService.Stub
             return result;
         }
 
+        // a record as the Control Service answers it over the wire: a copy
+        public static T Copy<T>(T record)
+        {
+            var serializer = new DataContractSerializer(typeof(object), KnownTypes);
+            using (var stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, record);
+                stream.Position = 0;
+                return (T)serializer.ReadObject(stream);
+            }
+        }
+
         public List<T> All<T>()
         {
             lock (records)

@@ -83,9 +83,10 @@ namespace RalmeNo.ControlService.Stub
 
         public LogicalDeviceDto GetPhysicalDeviceFreeSpaceAvailable(LogicalDeviceDto dto)
         {
-            dto.PhysicalDrives = (dto.PhysicalDeviceOrderDtos ?? new List<PhysicalDeviceOrderDto>())
+            LogicalDeviceDto copy = ControlServiceRecords.Copy(dto);
+            copy.PhysicalDrives = (copy.PhysicalDeviceOrderDtos ?? new List<PhysicalDeviceOrderDto>())
                 .Select(o => records.First<PhysicalDeviceDto>(d => d.Id == o.PhysicalDeviceId)).Where(d => d != null && PhysicalDeviceStub.Test(d).Length == 0).ToList();
-            return dto;
+            return copy;
         }
 
         public List<StoragePolicyDto> GetStoragePolicyByLogicalDevice(LogicalDeviceDto dto)

@@ -88,11 +88,12 @@ namespace RalmeNo.ControlService.Stub
 
         public StoragePolicyDto GetStoragePolicyFreeSpaceByDto(StoragePolicyDto dto)
         {
-            if (dto.PrimaryStorage != null)
+            StoragePolicyDto copy = ControlServiceRecords.Copy(dto);
+            if (copy.PrimaryStorage != null)
             {
-                dto.PrimaryStorage = new LogicalDeviceStub(records).GetPhysicalDeviceFreeSpaceAvailable(records.First<LogicalDeviceDto>(l => l.Id == dto.PrimaryStorage.Id) ?? dto.PrimaryStorage);
+                copy.PrimaryStorage = new LogicalDeviceStub(records).GetPhysicalDeviceFreeSpaceAvailable(records.First<LogicalDeviceDto>(l => l.Id == copy.PrimaryStorage.Id) ?? copy.PrimaryStorage);
             }
-            return dto;
+            return copy;
         }
 
         public List<LogicalDeviceDto> GetAllLogicalFreeSpaceByStorage(StoragePolicyDto dto)
@@ -103,10 +104,10 @@ namespace RalmeNo.ControlService.Stub
 
         public StoragePolicyDto GetLogicalDeviceName(string id)
         {
-            StoragePolicyDto policy = GetStoragePolicyById(id);
+            StoragePolicyDto policy = ControlServiceRecords.Copy(GetStoragePolicyById(id));
             if (policy != null && policy.PrimaryStorage != null)
             {
-                policy.PrimaryStorage = records.First<LogicalDeviceDto>(l => l.Id == policy.PrimaryStorage.Id) ?? policy.PrimaryStorage;
+                policy.PrimaryStorage = ControlServiceRecords.Copy(records.First<LogicalDeviceDto>(l => l.Id == policy.PrimaryStorage.Id)) ?? policy.PrimaryStorage;
             }
             return policy;
         }
