@@ -11,7 +11,6 @@ using RalmeNo.Common.Util;
 using RalmeNo.ControlPanel.API.Service.RunOnceService.Impl;
 using RalmeNo.ControlPanel.Host;
 using RalmeNo.ControlPanel.Service.JobActionService.Impl;
-using RalmeNo.ControlPanel.Service.LogManager;
 using RalmeNo.GCommon.Contract.Common;
 using RalmeNo.GCommon.Contract.ControlItems.JobMonitor;
 using RalmeNo.GCommon.Contract.Server.Common;
@@ -65,7 +64,8 @@ namespace ControlPanel.Tests
             LogConfig sent = host.Agent.LogConfigs.Last();
             Assert.Equal(new[] { 4, 5, 10 }, new[] { sent.LogLevel, sent.MaxFileCount, sent.MaxFileSize });
             Assert.Equal(4, TestHost.Records.First<ServiceDto>(s => s.Id == "agent").LogLevel);
-            Assert.Equal(new[] { 5, 10 }, new[] { logManager.GetSystemSettings().TotalLog, logManager.GetSystemSettings().PerSizeLog });
+            LogManagerDto stored = logManager.GetSystemSettings();
+            Assert.Equal(new[] { 5, 10 }, new[] { stored.TotalLog, stored.PerSizeLog });
         }
 
         [Fact]

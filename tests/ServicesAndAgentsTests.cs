@@ -3,14 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using ControlPanelAPI.Service.Monitor;
 using RalmeNo.Agent.Stub;
 using RalmeNo.Common;
 using RalmeNo.Common.Util;
 using RalmeNo.GCommon.Contract.AveModuleContract;
 using RalmeNo.GCommon.Contract.Server.ControlPanel;
 using RalmeNo.GCommon.Contract.Server.ControlPanel.Object;
-using RalmeNo.GCommon.Contract.Service;
 using RalmeNo.GCommon.Utility.Cryptography;
 using Xunit;
 

@@ -179,7 +179,7 @@ namespace RalmeNo.ControlPanel.Host
                     // every instance that is an item, unless the owner is one itself
                     Type item = property.PropertyType.GetGenericArguments()[0];
                     var list = (IList)Activator.CreateInstance(property.PropertyType);
-                    foreach (object candidate in Instances.Where(i => i != instance && item.IsInstanceOfType(i) && !item.IsInstanceOfType(instance)))
+                    foreach (object candidate in Instances.Where(i => item.IsInstanceOfType(i) && !item.IsInstanceOfType(instance)))
                     {
                         list.Add(candidate);
                     }
