@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.ServiceModel;
 using System.Threading;
 using Ionic.Zip;
 using RalmeNo.Common;
@@ -66,6 +67,8 @@ namespace ControlPanel.Tests
             Assert.Equal(4, TestHost.Records.First<ServiceDto>(s => s.Id == "agent").LogLevel);
             LogManagerDto stored = logManager.GetSystemSettings();
             Assert.Equal(new[] { 5, 10 }, new[] { stored.TotalLog, stored.PerSizeLog });
+            TestHost.Records.Add(new ServiceDto { Id = "offline", Type = ServiceType.Agent, Address = "127.0.0.1", Port = TestHost.FreePort(), Status = ServiceActive.Active });
+            Assert.ThrowsAny<FaultException>(() => logManager.Save(new Dictionary<string, int> { { "offline", 2 } }, new LogManagerDto { TotalLog = 5, PerSizeLog = 10 }));
         }
 
         [Fact]
@@ -115,6 +118,10 @@ namespace ControlPanel.Tests
             Assert.Equal(new[] { 5, 0 }, rules.Select(r => r.JobCount));
             Assert.Equal(new[] { 0, 2 }, rules.Select(r => r.LifeCycle));
             Assert.Equal((int)JobState.Completed, WaitFinished(job.Id).State);
+            JobPruningRuleDto removedPlan = pruning.GetPruningSettings();
+            removedPlan.Setting.JobPruningScheduleDtos[0].PlanId = "removed";
+            string orphanId = pruning.SchedulePruneNow(removedPlan);
+            Assert.Equal("removed", TestHost.Records.First<JobPruningJobDto>(j => j.Id == orphanId).PlanId);
         }
 
         [Fact]
@@ -130,7 +137,7 @@ namespace ControlPanel.Tests
 
             Assert.Equal(TimeZoneInfo.ConvertTimeToUtc(DateTime.Today.AddDays(-2)).Ticks, byDate(PruneLifeCycleInterval.LifeCycleDay, 3));
             Assert.Equal(TimeZoneInfo.ConvertTimeToUtc(DateTime.Today.AddDays(-13)).Ticks, byDate(PruneLifeCycleInterval.LifeCycleWeek, 2));
-            Assert.Equal(TimeZoneInfo.ConvertTimeToUtc(DateTime.Today.AddMonths(-1).AddDays(-1)).Ticks, byDate(PruneLifeCycleInterval.LifeCycleMonth, 1));
+            Assert.Equal(TimeZoneInfo.ConvertTimeToUtc(DateTime.Today.AddMonths(-1).AddDays(1)).Ticks, byDate(PruneLifeCycleInterval.LifeCycleMonth, 1));
             Assert.Equal(200, pruning.ComputeTime(new JobPruningRuleDetailDto { PruningRuleType = PruningRuleType.RuleByCount, JobCount = 1, Category = 7 }));
             Assert.Equal(0, pruning.ComputeTime(new JobPruningRuleDetailDto { PruningRuleType = PruningRuleType.RuleByCount, JobCount = 3, Category = 7 }));
         }
@@ -177,10 +184,11 @@ namespace ControlPanel.Tests
         }
 
         [Fact]
-        public void RunOnceWaitsForAnExistingStampToExpire()
+        public void RunOnceWaitsForAnExistingStampToExpireAndSkipsThePatchesWhenItsHolderEnds()
         {
             ControlPanelHost host = TestHost.Start();
-            TestHost.Records.Add(new SystemSettingDto { Id = "939f956a-472c-48a7-90ad-0833968b5347634788069973380550", Type = SystemSettingType.RunOnceDto, Name = DateTime.UtcNow.AddSeconds(-297).Ticks.ToString() });
+            const string stampId = "939f956a-472c-48a7-90ad-0833968b5347634788069973380550";
+            TestHost.Records.Add(new SystemSettingDto { Id = stampId, Type = SystemSettingType.RunOnceDto, Name = DateTime.UtcNow.AddSeconds(-297).Ticks.ToString() });
             Stopwatch watch = Stopwatch.StartNew();
 
             RunPatches(host, new IRunOncePatchModuleService[] { new EarlierPatch() }, 1);
@@ -188,6 +196,13 @@ namespace ControlPanel.Tests
             Assert.InRange(watch.Elapsed.TotalSeconds, 2, 30);
             Assert.Equal(new[] { "6.0.1" }, Ran);
             Assert.Empty(TestHost.Records.Find<SystemSettingDto>(s => s.Type == SystemSettingType.RunOnceDto));
+
+            TestHost.Records.Remove<SystemSettingDto>(s => s.Type == SystemSettingType.RunOnceDetailDto);
+            TestHost.Records.Add(new SystemSettingDto { Id = stampId, Type = SystemSettingType.RunOnceDto, Name = DateTime.UtcNow.Ticks.ToString() });
+            new Thread(() => { Thread.Sleep(1500); TestHost.Records.Remove<SystemSettingDto>(s => s.Id == stampId); }).Start();
+            RunPatches(host, new IRunOncePatchModuleService[] { new EarlierPatch() }, 1);
+
+            Assert.Empty(Ran);
         }
 
         private static BaseJobDto WaitFinished(string jobId)

@@ -23,7 +23,11 @@ namespace RalmeNo.Common.Util
 
         public static T AssembleProxyService<T>(ServiceDto service)
         {
-            return new ChannelFactory<T>(new BasicHttpBinding(), new EndpointAddress("http://" + service.Address + ":" + service.Port + "/" + typeof(T).Name)).CreateChannel();
+            var factory = new ChannelFactory<T>(new BasicHttpBinding(), new EndpointAddress("http://" + service.Address + ":" + service.Port + "/" + typeof(T).Name));
+            T channel = factory.CreateChannel();
+            // the factory lives as long as its channel: closing or aborting the channel releases it
+            ((ICommunicationObject)channel).Closed += (sender, e) => factory.Abort();
+            return channel;
         }
     }
 }

@@ -80,7 +80,7 @@ namespace RalmeNo.Common.Util
 
         public static string GetTempPath()
         {
-            return Path.Combine(GetInstallPath(), "Temp") + Path.DirectorySeparatorChar;
+            return Path.Combine(GetInstallPath(), "temp") + Path.DirectorySeparatorChar;
         }
 
         public static bool CanFindMachine(string address)

@@ -198,7 +198,7 @@ namespace RalmeNo.ControlPanel.Service.LogManager
                     {
                         return GetControlLogs(zipStream);
                     }
-                    AgentUtil.AssembleProxyService<IDataPreparation>(service);
+                    WcfUtility.CloseQuietly(AgentUtil.AssembleProxyService<IDataPreparation>(service));
                 }
             }
             catch (Exception ex)
@@ -214,6 +214,7 @@ namespace RalmeNo.ControlPanel.Service.LogManager
             GCommon.ZipUtil.ZipFolder(WebUtil.GetTempPath() + "log", temp);
             zipStream.PutNextEntry("JobLogs\\jobLogs.zip");
             ReadFile(zipStream, temp);
+            System.IO.File.Delete(temp);
 
             return zipStream;
         }
@@ -271,7 +272,7 @@ namespace RalmeNo.ControlPanel.Service.LogManager
                     return null;
                 }
                 Directory.CreateDirectory(System.IO.Path.GetDirectoryName(fileName));
-                FileStream fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write);
+                FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.Write);
                 ZipOutputStream zipStream = new ZipOutputStream(fs);
                 foreach (string key in queryString.Keys)
                 {
@@ -333,13 +334,18 @@ namespace RalmeNo.ControlPanel.Service.LogManager
 
         public void Save(Dictionary<string, int> loglevel, LogManagerDto dto)
         {
-            ChangeLogLevel(loglevel, dto);
-            SaveLogSetting(dto);
+            ServiceDtoConfigResult levelResult = ChangeLogLevel(loglevel, dto);
+            SystemSettingResult settingResult = SaveLogSetting(dto);
+            if (levelResult != ServiceDtoConfigResult.Success || settingResult != SystemSettingResult.Success)
+            {
+                throw new InvalidOperationException(string.Format("Saving the log settings failed: log level {0}, log setting {1}.", levelResult, settingResult));
+            }
         }
 
         private ServiceDtoConfigResult ChangeLogLevel( Dictionary<string,int> loglevel, LogManagerDto logDto )
         {
             ServiceDto service = null;
+            ServiceDtoConfigResult result = ServiceDtoConfigResult.Success;
             foreach (var service1 in loglevel)
             {
                 ServiceDtoConfigResult _result = ServiceDtoConfigResult.Success;
@@ -366,8 +372,12 @@ namespace RalmeNo.ControlPanel.Service.LogManager
                         return ServiceDtoConfigResult.SaveFail;
                     }
                 }
+                else
+                {
+                    result = _result;
+                }
             }
-            return ServiceDtoConfigResult.Success;
+            return result;
         }
 
         private ServiceDtoConfigResult UpdateLogLevel(LogConfig config)

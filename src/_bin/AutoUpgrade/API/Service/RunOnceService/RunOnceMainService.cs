@@ -91,12 +91,11 @@ namespace RalmeNo.ControlPanel.API.Service.RunOnceService
                     if (!SystemOptionStubService.Exit(GuidKey))
                     {
                         logger.Info("guid key don't exit.");
-                        CheckRuleAndWait(stamp);
-                        return true;
+                        return false;
                     }
                 }
                 DeleteAllStamp();
-                CheckRuleAndWait(stamp);
+                InsertStamp(stamp);
             }
             return true;
         }

@@ -99,7 +99,7 @@ namespace ControlPanelAPI.Service.JobPruning
             mainJob.Category = (int)PlanCategory.JobPruning;
             mainJob.PlanName = I18NEntity.Get(I18NEntity.ModuleKey, "Instance Plan");
             mainJob.PlanId = planId;
-            mainJob.UserName = JobPruningStubService.Load(planId).ObjectInfo.CreateBy;
+            mainJob.UserName = purgeDto != null && purgeDto.ObjectInfo != null ? purgeDto.ObjectInfo.CreateBy : null;
             JobPruningStubService.Create(mainJob);
             mLog.Info(string.Format(ControlPanelResource.JobPruningServicemainJob, mainJob));
             return mainJob;
@@ -152,7 +152,7 @@ namespace ControlPanelAPI.Service.JobPruning
                     case PruneLifeCycleInterval.LifeCycleMonth:
                         {
                             var month =
-                                (localTime.AddMonths(-rule.LifeCycle)).AddDays(-1).Date;
+                                (localTime.AddMonths(-rule.LifeCycle)).AddDays(1).Date;
                             var monthLocalTime = TimeZoneInfo.ConvertTimeToUtc(month);
                             return monthLocalTime.Ticks;
                         }

@@ -82,6 +82,7 @@ namespace RalmeNo.ControlPanel.API.Service.RunOnceService.Impl
             {
 
                 logger.Error(ex.Message, ex);
+                throw;
             }
             return results;
         }
