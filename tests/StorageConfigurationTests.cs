@@ -63,6 +63,8 @@ namespace ControlPanel.Tests
             Assert.Equal(new[] { "The logical device name is empty.", "" }, logical.ValidateLogicalDevice(new LogicalDeviceDto { Name = "", PhysicalDeviceOrderDtos = order }));
             Assert.Equal(new[] { "The logical device name Taken already exists.", "No physical device is configured for the logical device." },
                 logical.ValidateLogicalDevice(new LogicalDeviceDto { Name = "Taken" }));
+            var removed = new List<PhysicalDeviceOrderDto> { new PhysicalDeviceOrderDto { PhysicalDeviceId = "p1" }, new PhysicalDeviceOrderDto { PhysicalDeviceId = "removed" } };
+            Assert.Equal(new[] { "", "The physical device removed does not exist." }, logical.ValidateLogicalDevice(new LogicalDeviceDto { Name = "Partial", PhysicalDeviceOrderDtos = removed }));
             Assert.Equal(2, TestHost.Records.All<LogicalDeviceDto>().Count);
         }
 

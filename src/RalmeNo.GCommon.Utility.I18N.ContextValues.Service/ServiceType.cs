@@ -2,6 +2,7 @@ namespace RalmeNo.GCommon.Utility.I18N.ContextValues.Service
 {
     public enum ServiceType
     {
-        ControlService
+        ControlService,
+        MediaService
     }
 }

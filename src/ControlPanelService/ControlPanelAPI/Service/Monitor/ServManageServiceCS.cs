@@ -45,7 +45,7 @@ namespace ControlPanelAPI.Service.Monitor
         private AveLogger Logger = AveLogger.GetInstance(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         public RegisterResult Register(ServiceDto service)     
         {
-            count++;
+            Interlocked.Increment(ref count);
             Logger.Info("Start to register--["+count+"]--["+Thread.CurrentThread.ManagedThreadId+"]--" + DateTime.Now.ToLocalTime());
             RegisterResult regResult = new RegisterResult();
             regResult.CryptoMode = (int)CryptographyManagement.CryptoMode;
@@ -81,6 +81,7 @@ namespace ControlPanelAPI.Service.Monitor
             catch (AveException ae)
             {
                 Logger.Error(ControlPanelResource.ControlPanel_Register_service_failed__caused_by + ae.Message, ae);
+                return null;
             }
 
             regResult.ServiceID = sss.Id;
@@ -117,7 +118,7 @@ namespace ControlPanelAPI.Service.Monitor
             {
                 persLog.EventSource = "Media Service up";
                 persLog.LogLevel = AveLogLevel.Critical.ToString();
-                persLog.EventID = new StartedSuccessfullyEventMessage(EventServiceType.ControlService).EventId;
+                persLog.EventID = new StartedSuccessfullyEventMessage(EventServiceType.MediaService).EventId;
                 asupExtensions.Add(LogConstants.MediaServiceStatus.Status, "Up");
                 asupExtensions.Add(LogConstants.PersistentLogParams.LogType,
                                    LogConstants.LogType.NetAppASUPLog);
@@ -215,6 +216,10 @@ namespace ControlPanelAPI.Service.Monitor
             catch (Exception ex)
             {
                 Logger.Error(ex.Message,ex);
+            }
+            finally
+            {
+                RalmeNo.Common.Wcf.WcfUtility.CloseQuietly(proxy);
             }
             return "failed";
         }
@@ -316,7 +321,7 @@ namespace ControlPanelAPI.Service.Monitor
             {
                 if (item.Type == ServiceType.ControlService)
                 {
-                    mLog.Info("DocAve version is {0}" + item.Version);
+                    mLog.Info("DocAve version is {0}", item.Version);
                     return item;
                 }
             }

@@ -113,7 +113,7 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
                          PhysicalDeviceDto phyDto = PhysicalDeviceService.GetPhysicalDeviceById(phyOrder.PhysicalDeviceId);
                          if (phyDto == null)
                          {
-                             physicalErrorInfo = "";
+                             physicalErrorInfo = I18NEntity.Get("ControlPanel.API","The physical device {0} does not exist.", new object[] { phyOrder.PhysicalDeviceId });
                              break;
                          }
                          physicalDevices.Add(phyDto);

@@ -107,7 +107,16 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
             string xri = dto.BuildValidateXRI();
             IXSystem xsys = XFactory.InstanceSystem(xri);
             xsys.Open();
-            StorageOpenValidResult storageSpace  = xsys.Validate();
+            StorageOpenValidResult storageSpace;
+            try
+            {
+                storageSpace = xsys.Validate();
+            }
+            catch
+            {
+                xsys.Close();
+                throw;
+            }
 
             if (dto.SpaceType == 0) 
             {
@@ -176,8 +185,15 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
             string xri = dto.BuildValidateXRI();
             IXSystem xsys = XFactory.InstanceSystem(xri);
             xsys.Open();
-            StorageOpenValidResult storageSpace = xsys.Validate();
-            xsys.Close();
+            StorageOpenValidResult storageSpace;
+            try
+            {
+                storageSpace = xsys.Validate();
+            }
+            finally
+            {
+                xsys.Close();
+            }
             string resultStr = storageSpace.Message;
             errorList.Add(resultStr);
             logger.Info(ControlPanelResource.PhysicalDeviceServiceTestPath, resultStr);
