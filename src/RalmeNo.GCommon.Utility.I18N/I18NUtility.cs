@@ -21,14 +21,17 @@ namespace RalmeNo.GCommon.Utility.I18N
 
         public static void LoadResourceManager(ISystemOptionService systemOptionService, string module, Assembly assembly)
         {
-            ResourceMgr = new I18NResource();
-            loadedFiles.Clear();
             List<I18NMessageDto> messageDtos = systemOptionService == null ? null : systemOptionService.GetAllI18NMessageDtoByModule(module);
-            foreach (I18NMessageDto messageDto in messageDtos ?? new List<I18NMessageDto>())
+            lock (loadedFiles)
             {
-                ResourceMgr.I18NMessageDic[messageDto.Key] = messageDto;
+                ResourceMgr = new I18NResource();
+                loadedFiles.Clear();
+                foreach (I18NMessageDto messageDto in messageDtos ?? new List<I18NMessageDto>())
+                {
+                    ResourceMgr.I18NMessageDic[messageDto.Key] = messageDto;
+                }
+                GetResourceByCulture(BaseCulture);
             }
-            GetResourceByCulture(BaseCulture);
         }
 
         public static I18NResource GetResourceByCulture(string culture)
@@ -56,9 +59,9 @@ namespace RalmeNo.GCommon.Utility.I18N
         public static string BaseGet(string module, string english)
         {
             string culture = curCulture;
-            GetResourceByCulture(culture);
             lock (loadedFiles)
             {
+                GetResourceByCulture(culture);
                 I18NMessageDto messageDto = GetMessageDto(english);
                 return messageDto.GetI18NMessage(culture) ?? messageDto.GetI18NMessage(BaseCulture) ?? english;
             }

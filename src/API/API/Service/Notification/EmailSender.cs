@@ -200,6 +200,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                 {
                     logger.Error(e.Message, e);
                 }
+                this.tempNvc = null;
             }
         }
         private void SendEmail(bool hasAttacment, bool isLogEmail, EmailMessageDto emailMessageDto, string moduleName, string errorMsg, List<string> receivers)
@@ -210,6 +211,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                 return;
             }
             MailMessage mm = null;
+            SmtpClient smtpClient = null;
             try
             {
                 NotificationSettingDto notificationSetting = NotificationService.GetNotificationSetting();
@@ -219,7 +221,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                     return;
                 }
 
-                SmtpClient smtpClient = NotificationUtil.GetSmtpClient(notificationSetting);
+                smtpClient = NotificationUtil.GetSmtpClient(notificationSetting);
                 mm = NotificationUtil.AssemblyEmailMessage(notificationSetting, emailMessageDto, moduleName, errorMsg);
 
                 if (hasAttacment)
@@ -248,6 +250,10 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
             finally
             {
                 NotificationUtil.DisposeMailMessage(mm);
+                if (smtpClient != null)
+                {
+                    smtpClient.Dispose();
+                }
             }
         }
 

@@ -52,12 +52,12 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                 throw new ArgumentNullException("notificationMessage");
             }
             logger.Info(string.Format("Send notificationMessage {0}", notificationMessage));
-            IEnumerable<UserSetting> settings = notificationMessage.Notification.UserSettings.Where(u => u.SendType == SendType.Email);
+            IEnumerable<UserSetting> settings = notificationMessage.Notification?.UserSettings?.Where(u => u.SendType == SendType.Email);
             if (settings != null && settings.ToList().Count > 0)
             {
                 SendEmailNotification(notificationMessage);
             }
-            settings = notificationMessage.Notification.UserSettings.Where(u => u.SendType == SendType.Lync);
+            settings = notificationMessage.Notification?.UserSettings?.Where(u => u.SendType == SendType.Lync);
             if (settings != null && settings.ToList().Count > 0)
             {
                 SendSMSNotification(notificationMessage);

@@ -286,9 +286,11 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
             }
 
             // Handle the smtp/send mail
-            SmtpClient smtpClient = GetSmtpClient(dto);
-            MailMessage mm = AssemblyEmailMessage(dto, emailDto);
-            smtpClient.Send(mm);
+            using (SmtpClient smtpClient = GetSmtpClient(dto))
+            using (MailMessage mm = AssemblyEmailMessage(dto, emailDto))
+            {
+                smtpClient.Send(mm);
+            }
         }
 
         /// <summary>
@@ -419,6 +421,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
 
             SmtpClient smtpClient = GetSmtpClient(dto);
             MailMessage mm = AssemblyEmailMessage(dto, emailDto);
+            smtpClient.SendCompleted += (sender, e) => { DisposeMailMessage(mm); smtpClient.Dispose(); };
             smtpClient.SendAsync(mm, mm); //Async 
         }
 
@@ -456,7 +459,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
             }
             else
             {
-                lr = new LinkedResource(EmailLogoPath, "image/jpeg");
+                lr = new LinkedResource(EmailLogoPath, "image/png");
             }
 
             string logoName = "weblogo";

@@ -272,6 +272,10 @@ namespace RalmeNo.ControlPanel.API.Service.SystemOption
                     SystemSettingContent content = setting.Content as SystemSettingContent;
                     dto.Culture = this.GetUserCultureSetting(content);
                 }
+                else
+                {
+                    dto.Culture = this.GetUserCultureSetting(null);
+                }
                 if (this.I18NMode != I18NMode.MUI)
                 {
                     if (I18NUtility.GetResourceByCulture(dto.Culture) != null)
@@ -432,6 +436,7 @@ namespace RalmeNo.ControlPanel.API.Service.SystemOption
             catch (Exception ex)
             {
                 logger.Error(ex.Message, ex);
+                throw;
             }
             finally
             {

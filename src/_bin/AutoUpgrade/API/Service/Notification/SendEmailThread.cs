@@ -111,9 +111,10 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                 return;
             }
             MailMessage mm = null;
+            SmtpClient smtpClient = null;
             try
             {
-                SmtpClient smtpClient = NotificationUtil.GetSmtpClient(NotificationMessage.NotificationSetting);
+                smtpClient = NotificationUtil.GetSmtpClient(NotificationMessage.NotificationSetting);
                 EmailTemplate template = NotificationMessage.EmailTemplate == EmailTemplate.DefaultTemplate
                                              ? EmailTemplate.Table
                                              : NotificationMessage.EmailTemplate;
@@ -143,6 +144,10 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
             finally
             {
                 NotificationUtil.DisposeMailMessage(mm);
+                if (smtpClient != null)
+                {
+                    smtpClient.Dispose();
+                }
             }
         }
 
