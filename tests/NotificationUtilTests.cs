@@ -47,14 +47,14 @@ namespace ControlPanel.Tests
         }
 
         [Fact]
-        public void GenerateModudeNameNamesTheModuleOfTheJobCategory()
+        public void GenerateModuleNameNamesTheModuleOfTheJobCategory()
         {
             TestHost.Start();
 
-            Assert.Equal("Granular Backup", NotificationUtil.GenerateModudeName(new BaseJobDto { Category = (int)PlanCategory.GranularBackup }));
-            Assert.Equal("Vault", NotificationUtil.GenerateModudeName(new BaseJobDto { Category = (int)PlanCategory.VMRestore }));
-            Assert.Equal(string.Empty, NotificationUtil.GenerateModudeName(new BaseJobDto { Category = (int)PlanCategory.LogManager }));
-            Assert.Equal(string.Empty, NotificationUtil.GenerateModudeName(null));
+            Assert.Equal("Granular Backup", NotificationUtil.GenerateModuleName(new BaseJobDto { Category = (int)PlanCategory.GranularBackup }));
+            Assert.Equal("Vault", NotificationUtil.GenerateModuleName(new BaseJobDto { Category = (int)PlanCategory.VMRestore }));
+            Assert.Equal(string.Empty, NotificationUtil.GenerateModuleName(new BaseJobDto { Category = (int)PlanCategory.LogManager }));
+            Assert.Equal(string.Empty, NotificationUtil.GenerateModuleName(null));
         }
 
         [Fact]

@@ -29,21 +29,21 @@ namespace ControlPanelAPI.Service.JobPruning
 {
     class JobPruningService : IMJobPruningService
     {
-        public RalmeNo.ControlPanel.Service.IJobPruningStubService JobPruningStubService { get; set; }
+        public IJobPruningStubService JobPruningStubService { get; set; }
 
-        public RalmeNo.ControlPanel.Service.JobChecker.SubJobManager JobChecker { get; set; }
+        public SubJobManager JobChecker { get; set; }
 
         public IMIdService IdService { get; set; }
 
         public static AveLogger mLog = AveLogger.GetInstance(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
-        public RalmeNo.GCommon.Contract.Server.ControlPanel.DataManager.Object.JobPruningRuleDto GetPruningSettings()
+        public JobPruningRuleDto GetPruningSettings()
         {
             //Get data purge settings from DB
             List<SystemSettingDto> sysDtos = JobPruningStubService.GetByType<JobPruningRuleDto>(SystemSettingType.Prune_Job_Settings);
             if (sysDtos.Count == 0)
             {
-                mLog.Warn(ControlPanelResource.JobPruningServiceCannotfinanypruningsetting);
+                mLog.Warn(ControlPanelResource.JobPruningServiceCannotFindAnyPruningSetting);
                 return null;
             }
             return sysDtos[0].Content as JobPruningRuleDto;
@@ -52,7 +52,7 @@ namespace ControlPanelAPI.Service.JobPruning
         public string SchedulePruneNow(JobPruningRuleDto settings)
         {
             string planId = settings.Setting.JobPruningScheduleDtos[0].PlanId;
-            RalmeNo.Common.JobState state = RalmeNo.Common.JobState.Waiting;
+            JobState state = JobState.Waiting;
             JobPruningJobDto mainJob = CreateMainJob(state, planId);
             CreateSubJob(mainJob, settings);
             JobChecker.Notification(mainJob, new SimpleSerialModel());
@@ -72,7 +72,7 @@ namespace ControlPanelAPI.Service.JobPruning
             dto.Profiles.Add(profile);
         }
 
-        private JobPruningJobDto CreateMainJob(RalmeNo.Common.JobState state, string planId)
+        private JobPruningJobDto CreateMainJob(JobState state, string planId)
         {
             JobPruningJobDto mainJob = new JobPruningJobDto();
 
@@ -153,8 +153,8 @@ namespace ControlPanelAPI.Service.JobPruning
                         {
                             var month =
                                 (localTime.AddMonths(-rule.LifeCycle)).AddDays(1).Date;
-                            var monthLocalTime = TimeZoneInfo.ConvertTimeToUtc(month);
-                            return monthLocalTime.Ticks;
+                            var monthUtc = TimeZoneInfo.ConvertTimeToUtc(month);
+                            return monthUtc.Ticks;
                         }
                     default:
                         mLog.Info(ControlPanelResource.JobPruningServiceLifeCycleInterval + rule.LifeCycleInterval);

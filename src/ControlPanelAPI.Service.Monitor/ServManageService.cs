@@ -51,19 +51,19 @@ namespace ControlPanelAPI.Service.Monitor
             regResult.CryptoMode = (int)CryptographyManagement.CryptoMode;
             regResult.CommunicationEncryptionKey = CspCommunicationWrapper.CommunicationEncryptionKey;
             regResult.EncryptionProfile = ProfileManager.GetDefaultDataEncryptionProfile();
-            ServiceDto sss = new ServiceDto();
+            ServiceDto registeredService = new ServiceDto();
             try
             {
                 if (service.Address != null && WebUtil.CanFindMachine(service.Address))
                 {
                     AddServiceInfo(service);
                     SetDefaultCacheInfo(service);
-                    sss = ManagerStubService.AddOrUpdateService(service);
+                    registeredService = ManagerStubService.AddOrUpdateService(service);
                     Thread.Sleep(5000);
                     Logger.Info("End to register--[" + count + "]--[" + Thread.CurrentThread.ManagedThreadId + "]--" + DateTime.Now.ToLocalTime());
                     try
                     {
-                         AveThreadUtility.StartThread(Aspect, new AspectMessageDto {Service = sss}, "ServiceAspect", "");
+                         AveThreadUtility.StartThread(Aspect, new AspectMessageDto {Service = registeredService}, "ServiceAspect", "");
                     }
                     catch (Exception ex)
                     {
@@ -84,7 +84,7 @@ namespace ControlPanelAPI.Service.Monitor
                 return null;
             }
 
-            regResult.ServiceID = sss.Id;
+            regResult.ServiceID = registeredService.Id;
             return regResult;
         }
 

@@ -96,7 +96,7 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
                  }
                  if (logicalErrorInfo.Equals(string.Empty) && IsDuplicateLogicalDeviceName(dto))
                  {
-                     logicalErrorInfo = I18NEntity.Get("ControlPanel.API","The logical device name {0} already exists.", new object[] { dto.Name });
+                     logicalErrorInfo = I18NEntity.Get("ControlPanel.API","The logical device name {0} already exists.", dto.Name);
                  }
                  errorList.Add(logicalErrorInfo);
 
@@ -113,7 +113,7 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
                          PhysicalDeviceDto phyDto = PhysicalDeviceService.GetPhysicalDeviceById(phyOrder.PhysicalDeviceId);
                          if (phyDto == null)
                          {
-                             physicalErrorInfo = I18NEntity.Get("ControlPanel.API","The physical device {0} does not exist.", new object[] { phyOrder.PhysicalDeviceId });
+                             physicalErrorInfo = I18NEntity.Get("ControlPanel.API","The physical device {0} does not exist.", phyOrder.PhysicalDeviceId);
                              break;
                          }
                          physicalDevices.Add(phyDto);

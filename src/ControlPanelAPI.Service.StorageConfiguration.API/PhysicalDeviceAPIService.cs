@@ -129,8 +129,8 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
             } 
             else 
             {
-                double usedPercent = (double)storageSpace.TotalFreeSpace / (double)storageSpace.TotalSpace * 100d;
-                if (dto.UseSpace> usedPercent) 
+                double freePercent = (double)storageSpace.TotalFreeSpace / (double)storageSpace.TotalSpace * 100d;
+                if (dto.UseSpace> freePercent) 
                 {
                     xsys.Close();
                     return result = "Free Space Error";
@@ -179,7 +179,7 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
             }
             if (errorInfo.Equals(string.Empty) && IsDuplicatePhysicalDeviceName(dto))
             {
-                errorInfo =  I18NEntity.Get("ControlPanel.API", "The physical device name {0} already exists.", new object[] { dto.Name });
+                errorInfo =  I18NEntity.Get("ControlPanel.API", "The physical device name {0} already exists.", dto.Name);
             }
             errorList.Add(errorInfo);
             string xri = dto.BuildValidateXRI();
@@ -203,15 +203,15 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
                 ulong need = (ulong)(dto.PhysicalDeviceSpace * 1024L * 1024L);
                 if (need >= storageSpace.TotalFreeSpace) 
                 { 
-                    spaceError = I18NEntity.Get("ControlPanel.API","An error occurred while checking the available free space, current available free space is {0} MB.", new object[] { storageSpace.TotalFreeSpace / 1024 / 1024 }); 
+                    spaceError = I18NEntity.Get("ControlPanel.API","An error occurred while checking the available free space, current available free space is {0} MB.", storageSpace.TotalFreeSpace / 1024 / 1024); 
                 }
             }
             else
             {
-                double usedPercent = storageSpace.FreeSpacePercent;
-                if (dto.UseSpace > usedPercent)
+                double freePercent = storageSpace.FreeSpacePercent;
+                if (dto.UseSpace > freePercent)
                 { 
-                   spaceError = I18NEntity.Get("ControlPanel.API","An error occurred while checking the available free space percentage, current available free space percentage is {0}.", new object[] { ((int)usedPercent).ToString() }); 
+                   spaceError = I18NEntity.Get("ControlPanel.API","An error occurred while checking the available free space percentage, current available free space percentage is {0}.", ((int)freePercent).ToString()); 
                 }    
             }
             errorList.Add(spaceError);

@@ -132,8 +132,7 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
         private List<StoragePolicyDto> GetStoragePolicyByLicense(List<StoragePolicyDto> storagePolicys)
          {
              List<StoragePolicyDto> spDtos_lic = new List<StoragePolicyDto>();
-             ISystemOptionService systemOptionService = this.SystemOptionService;
-             systemOptionService.GetSystemSettings();
+             this.SystemOptionService.GetSystemSettings();
 
              if (storagePolicys != null && storagePolicys.Count > 0)
              {
@@ -186,11 +185,11 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
             if (contentDtos != null && contentDtos.Count != 0)
             {
 
-                foreach (T brrDto in contentDtos)
+                foreach (T contentDto in contentDtos)
                 {
-                    if (brrDto.MoveLogicalDeviceId != null && !brrDto.MoveLogicalDeviceId.Equals(""))
+                    if (contentDto.MoveLogicalDeviceId != null && !contentDto.MoveLogicalDeviceId.Equals(""))
                     {
-                        LogicalDeviceDto ldDto = LogicalDeviceService.GetLogicalDeviceById(brrDto.MoveLogicalDeviceId);
+                        LogicalDeviceDto ldDto = LogicalDeviceService.GetLogicalDeviceById(contentDto.MoveLogicalDeviceId);
                         if (ldDto != null)
                         {
                             ldDtos.Add(ldDto);

@@ -98,7 +98,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                         notificationMessage.Attachment = null;
                     }
                     jobState = jobDto.State;
-                    moduleName = NotificationUtil.GenerateModudeName(jobDto);
+                    moduleName = NotificationUtil.GenerateModuleName(jobDto);
                 }
             }
             NotificationDto notification = GetNotificationById(notificationMessage.NotificationProfileId);
@@ -260,10 +260,10 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
         private void SetDetAttachment(MailMessage mm, string jobId, string attachmentName, Stream attachment)
         {
 
-            Stream ss = null;
+            Stream report = null;
             if (!string.IsNullOrEmpty(attachmentName) && attachment != null)
             {
-                ss = attachment;
+                report = attachment;
             }
             else if (this.Downloadable != null && !string.IsNullOrEmpty(jobId))
             {
@@ -272,7 +272,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                     tempNvc = new NameValueCollection();
                     tempNvc.Add("jobId", jobId);
                     tempNvc.Add("fileType", "0");
-                    ss = this.Downloadable.GetDownloadStream(tempNvc);
+                    report = this.Downloadable.GetDownloadStream(tempNvc);
                 }
                 catch (Exception e)
                 {
@@ -280,15 +280,14 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                     throw;
                 }
             }
-            if (ss != null && !string.IsNullOrEmpty(attachmentName))
+            if (report != null && !string.IsNullOrEmpty(attachmentName))
             {
-                Stream ssTem = ss;
-                ssTem.Position = 0;
-                mm.Attachments.Add(new Attachment(ssTem, attachmentName, "application/zip"));
+                report.Position = 0;
+                mm.Attachments.Add(new Attachment(report, attachmentName, "application/zip"));
             }
             else
             {
-                logger.Warn(string.Format("stream is null or attachmentName is null, stream = {0}, attachmentName = {1}", ss, attachmentName));
+                logger.Warn(string.Format("stream is null or attachmentName is null, stream = {0}, attachmentName = {1}", report, attachmentName));
             }
         }
         private void SetLogAttachment(MailMessage mm, EmailMessageDto messageDto)
@@ -304,8 +303,8 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
 
                 filename = string.Format("LogManager-AllLog{0}.zip", AveDateTimeUtility.ConvertToType002(DateTime.Now));
                 NameValueCollection att = new NameValueCollection { { "jobId", collectLogJobId }, { "fileName", filename } };
-                Stream RAMAtt = logDownload.GetDownloadStream(att);
-                mm.Attachments.Add(new Attachment(RAMAtt, filename, "application/zip"));
+                Stream logAttachment = logDownload.GetDownloadStream(att);
+                mm.Attachments.Add(new Attachment(logAttachment, filename, "application/zip"));
                 logDownload.DownloadCompleted(att);
 
             }

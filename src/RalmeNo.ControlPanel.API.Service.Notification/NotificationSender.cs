@@ -90,7 +90,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                         notificationMessage.Attachment = null;
                     }
                     jobState = jobDto.State;
-                    moduleName = NotificationUtil.GenerateModudeName(jobDto);
+                    moduleName = NotificationUtil.GenerateModuleName(jobDto);
                 }
             }
             List<string> summaryReceivers = NotificationUtil.GetReceivers(notificationMessage.Notification.UserSettings.FindAll(e => e.SendType == SendType.Email && e.Report == ReportRecipient.Sum));
@@ -148,7 +148,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                 return;
             }
             BaseJobDto jobDto = NotificationService.LoadJobById(notificationMessage.JobId);
-            string moduleName = NotificationUtil.GenerateModudeName(jobDto);
+            string moduleName = NotificationUtil.GenerateModuleName(jobDto);
             NotificationUtil.AssembleTemplate(notificationMessage.Title, (int)notificationMessage.Notification.ContentType, moduleName, notificationMessage.JobDetailMap, null, EmailTemplate.NotificationTemplate);
         }
 

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Net.Mail;
 using System.Text;
 using RalmeNo.GCommon;
 using RalmeNo.ControlPanel.Contract;
+using RalmeNo.ControlPanel.Resource.I18N;
 using RalmeNo.GCommon.Contract.Server.Common;
 
 namespace RalmeNo.ControlPanel.API.Service.Notification
@@ -52,7 +54,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
         {
             if (((settingDto != null) && !string.IsNullOrEmpty(settingDto.OutgoingMailServer)) && settingDto.Useable)
             {
-                logger.Debug(RalmeNo.ControlPanel.Resource.I18N.ControlPanelResource.NotificationServicebegin_send_email_sender_smtp, new object[] { settingDto.Sender, settingDto.OutgoingMailServer });
+                logger.Debug(ControlPanelResource.NotificationServicebegin_send_email_sender_smtp, settingDto.Sender, settingDto.OutgoingMailServer);
                 try
                 {
                     EmailMessageDto emailDto = new EmailMessageDto
@@ -65,7 +67,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                     NotificationUtil.SendSyncEmail(settingDto, emailDto);
                     return NotificationSettingResult.Success;
                 }
-                catch (System.Net.Mail.SmtpException ex)
+                catch (SmtpException ex)
                 {
                     logger.Error(ex.Message, ex);
                     return GenerateResultByStatusCode(ex.StatusCode);
@@ -82,35 +84,35 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
             }
         }
 
-        private NotificationSettingResult GenerateResultByStatusCode(System.Net.Mail.SmtpStatusCode smtpStatusCode)
+        private NotificationSettingResult GenerateResultByStatusCode(SmtpStatusCode smtpStatusCode)
         {
             switch (smtpStatusCode)
             {
-                case System.Net.Mail.SmtpStatusCode.Ok:
+                case SmtpStatusCode.Ok:
                     return NotificationSettingResult.Success;
-                case System.Net.Mail.SmtpStatusCode.HelpMessage:
-                case System.Net.Mail.SmtpStatusCode.SystemStatus:
-                case System.Net.Mail.SmtpStatusCode.ServiceReady:
-                case System.Net.Mail.SmtpStatusCode.ServiceClosingTransmissionChannel:
-                case System.Net.Mail.SmtpStatusCode.StartMailInput:
-                case System.Net.Mail.SmtpStatusCode.UserNotLocalWillForward:
-                case System.Net.Mail.SmtpStatusCode.CannotVerifyUserWillAttemptDelivery:
-                case System.Net.Mail.SmtpStatusCode.ServiceNotAvailable:
-                case System.Net.Mail.SmtpStatusCode.MailboxBusy:
-                case System.Net.Mail.SmtpStatusCode.LocalErrorInProcessing:
-                case System.Net.Mail.SmtpStatusCode.InsufficientStorage:
-                case System.Net.Mail.SmtpStatusCode.ClientNotPermitted:
-                case System.Net.Mail.SmtpStatusCode.CommandUnrecognized:
-                case System.Net.Mail.SmtpStatusCode.SyntaxError:
-                case System.Net.Mail.SmtpStatusCode.CommandNotImplemented:
-                case System.Net.Mail.SmtpStatusCode.BadCommandSequence:
-                case System.Net.Mail.SmtpStatusCode.CommandParameterNotImplemented:
-                case System.Net.Mail.SmtpStatusCode.MustIssueStartTlsFirst:
-                case System.Net.Mail.SmtpStatusCode.MailboxUnavailable:
-                case System.Net.Mail.SmtpStatusCode.UserNotLocalTryAlternatePath:
-                case System.Net.Mail.SmtpStatusCode.ExceededStorageAllocation:
-                case System.Net.Mail.SmtpStatusCode.MailboxNameNotAllowed:
-                case System.Net.Mail.SmtpStatusCode.TransactionFailed:
+                case SmtpStatusCode.HelpMessage:
+                case SmtpStatusCode.SystemStatus:
+                case SmtpStatusCode.ServiceReady:
+                case SmtpStatusCode.ServiceClosingTransmissionChannel:
+                case SmtpStatusCode.StartMailInput:
+                case SmtpStatusCode.UserNotLocalWillForward:
+                case SmtpStatusCode.CannotVerifyUserWillAttemptDelivery:
+                case SmtpStatusCode.ServiceNotAvailable:
+                case SmtpStatusCode.MailboxBusy:
+                case SmtpStatusCode.LocalErrorInProcessing:
+                case SmtpStatusCode.InsufficientStorage:
+                case SmtpStatusCode.ClientNotPermitted:
+                case SmtpStatusCode.CommandUnrecognized:
+                case SmtpStatusCode.SyntaxError:
+                case SmtpStatusCode.CommandNotImplemented:
+                case SmtpStatusCode.BadCommandSequence:
+                case SmtpStatusCode.CommandParameterNotImplemented:
+                case SmtpStatusCode.MustIssueStartTlsFirst:
+                case SmtpStatusCode.MailboxUnavailable:
+                case SmtpStatusCode.UserNotLocalTryAlternatePath:
+                case SmtpStatusCode.ExceededStorageAllocation:
+                case SmtpStatusCode.MailboxNameNotAllowed:
+                case SmtpStatusCode.TransactionFailed:
                 default:
                     return NotificationSettingResult.Failed;
             }
@@ -131,17 +133,17 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
             NotificationSettingDto settingInDb = GetNotificationSetting();
             if ((settingInDb != null) && settingInDb.Useable)
             {
-                logger.Debug(RalmeNo.ControlPanel.Resource.I18N.ControlPanelResource.NotificationService_has_useable_setting, new object[0]);
+                logger.Debug(ControlPanelResource.NotificationService_has_useable_setting);
                 return true;
             }
-            logger.Debug(RalmeNo.ControlPanel.Resource.I18N.ControlPanelResource.NotificationServicecantfinduseablesetting, new object[0]);
+            logger.Debug(ControlPanelResource.NotificationServicecantfinduseablesetting);
             return false;
         }
 
         public List<ProfileDto> CreateNotificationMessage(ProfileDto notifyMessage)
         {
             string id = NotificationStubService.CreateNotificationMessage(notifyMessage);
-            logger.Debug("create notificaitonMessage, id = {0}, name = {1}, message = {2}", new object[] { id, notifyMessage.Name, notifyMessage.Content });
+            logger.Debug("create notificaitonMessage, id = {0}, name = {1}, message = {2}", id, notifyMessage.Name, notifyMessage.Content);
             return GetAllNotificationMessages();
         }
 
@@ -156,7 +158,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                 NotificationStubService.SetAllNotDefault(notifyMessage.Type);
             }
             string id = NotificationStubService.CreateNotificationMessage(notifyMessage);
-            logger.Debug("update notificaitonMessage, id = {0}, name = {1}, message = {2}", new object[] { id, notifyMessage.Name, notifyMessage.Content });
+            logger.Debug("update notificaitonMessage, id = {0}, name = {1}, message = {2}", id, notifyMessage.Name, notifyMessage.Content);
 
             return GetAllNotificationMessages();
         }
@@ -164,7 +166,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
         public List<ProfileDto> DeleteNotificationMessage(List<string> ids)
         {
             NotificationStubService.DeleteNotificationMessage(ids);
-            logger.Debug("delete notificaitonMessage, id = {0}", new object[] { ids });
+            logger.Debug("delete notificaitonMessage, id = {0}", ids);
             return GetAllNotificationMessages();
         }
 
@@ -177,7 +179,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
 
         private void EncryptPassword(NotificationSettingDto dto)
         {
-            dto.Password = System.Text.Encoding.UTF8.GetString(RalmeNo.GCommon.Utility.Cryptography.CspCommunicationWrapper.UnWrapKey(dto.Password));
+            dto.Password = Encoding.UTF8.GetString(RalmeNo.GCommon.Utility.Cryptography.CspCommunicationWrapper.UnWrapKey(dto.Password));
             if (!string.IsNullOrEmpty(dto.Password))
             {
                 dto.Password = NotificationUtil.EncryptedKey(dto.Password);
@@ -201,8 +203,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
 
         public ProfileDto GetNotificationMessage(string id)
         {
-            ProfileDto profileDto = NotificationStubService.LoadNotificationMessage(id);
-            return profileDto;
+            return NotificationStubService.LoadNotificationMessage(id);
         }
 
         public List<ProfileDto> UpdateNotificationProfiles(List<ProfileDto> profiles)

@@ -43,7 +43,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
         /// <summary>
         /// The file location of email template
         /// </summary>
-        public static string EmailTempatePath = System.IO.Path.Combine(WebUtil.GetInstallPath(), "Config/emailVelocityTemplate");
+        public static string EmailTemplatePath = System.IO.Path.Combine(WebUtil.GetInstallPath(), "Config/emailVelocityTemplate");
 
         /// <summary>
         /// The path of logo
@@ -170,7 +170,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
             VelocityEngine ve = new VelocityEngine();
             ExtendedProperties ep = new ExtendedProperties();
             ep.AddProperty("resource.loader", "file");
-            ep.AddProperty("file.resource.loader.path", EmailTempatePath);
+            ep.AddProperty("file.resource.loader.path", EmailTemplatePath);
             ep.AddProperty("input.encoding", "UTF-8");
             ep.AddProperty("output.encoding", "UTF-8");
             ve.Init(ep);
@@ -214,10 +214,9 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
         private static string AssembleTemplate(IContext context, EmailTemplate emailType)
         {
             VelocityEngine ve = InitVelocity();
-            Template template = null;
             string templatename = string.Format("{0}.vm", emailType.ToString());
             logger.Debug("email template file name = {0}", templatename);
-            template = ve.GetTemplate(templatename);
+            Template template = ve.GetTemplate(templatename);
             string txt = string.Empty;
             using (StringWriter sw = new StringWriter())
             {
@@ -475,9 +474,7 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
             {
                 foreach (var image in images)
                 {
-                    double width2 = image.Width;
-                    double height2 = image.Height;
-                    if (width2 != 0 && height2 != 0)
+                    if (image.Width != 0 && image.Height != 0)
                     {
                         sb.AppendFormat(
                             "<div style='margin-left:{3}px;margin-top:{4}px;'><span>{5}</span><img src='{0}' width='{1}' height='{2}' /><span>{6}</span></div>",
@@ -727,11 +724,11 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
 
 
         /// <summary>
-        /// GenerateModudeName
+        /// GenerateModuleName
         /// </summary>
         /// <param name="jobDto">baseJobDto</param>
-        /// <returns>modudeName</returns>
-        public static string GenerateModudeName(BaseJobDto jobDto)
+        /// <returns>moduleName</returns>
+        public static string GenerateModuleName(BaseJobDto jobDto)
         {
             if (jobDto == null)
             {
@@ -871,13 +868,13 @@ namespace RalmeNo.ControlPanel.API.Service.Notification
                     && dto.SummaryReportLevels == dtoProfile.SummaryReportLevels
                     && dto.DetailReprotLevels == dtoProfile.DetailReprotLevels)
                 {
-                    bool b = true;
+                    bool sameUserSettings = true;
                     foreach (var userSetting in dto.UserSettings)
                     {
-                        b = b && dtoProfile.UserSettings.Exists(u => string.Equals(userSetting.Receivers.Trim(), u.Receivers.Trim(), StringComparison.Ordinal) && u.Report == userSetting.Report && u.SendType == userSetting.SendType);
+                        sameUserSettings = sameUserSettings && dtoProfile.UserSettings.Exists(u => string.Equals(userSetting.Receivers.Trim(), u.Receivers.Trim(), StringComparison.Ordinal) && u.Report == userSetting.Report && u.SendType == userSetting.SendType);
                     }
 
-                    return b;
+                    return sameUserSettings;
                 }
             }
 

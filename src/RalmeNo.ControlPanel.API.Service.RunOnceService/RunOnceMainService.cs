@@ -14,7 +14,7 @@ namespace RalmeNo.ControlPanel.API.Service.RunOnceService
         private static AveLogger logger = AveLogger.GetInstance(MethodInfo.GetCurrentMethod().DeclaringType);
 
         private const string GuidKey = "939f956a-472c-48a7-90ad-0833968b5347634788069973380550";
-        private static int Num = 1;
+        private static int DeleteAttempts = 1;
         public IPatchServiceManager DefaultPatchServiceManager { get; set; }
         public ISystemOptionStubService SystemOptionStubService {get; set;}
 
@@ -120,9 +120,9 @@ namespace RalmeNo.ControlPanel.API.Service.RunOnceService
             }
             catch (Exception e)
             {
-                Num++;
+                DeleteAttempts++;
                 logger.Error(e.Message,e);
-                if (Num % 3 != 0)
+                if (DeleteAttempts % 3 != 0)
                 {
                     DeleteAllStamp();
                 }

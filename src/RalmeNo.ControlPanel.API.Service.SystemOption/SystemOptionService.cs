@@ -74,7 +74,7 @@ namespace RalmeNo.ControlPanel.API.Service.SystemOption
                     systemSettingContent.DisplayLanguage = new LanguageDto() { Culture = "en-US", LanguageName = DefaultDisplayLanguage };
                 }
 
-                if (licenseType == RalmeNo.GCommon.Contract.AveLicense.ProductType.Office365 || licenseType == ProductType.Azure)
+                if (licenseType == ProductType.Office365 || licenseType == ProductType.Azure)
                 {
                     systemSettingContent.NetAppStatus = SettingStatus.Enable; // use fixed value
                 }
@@ -112,11 +112,11 @@ namespace RalmeNo.ControlPanel.API.Service.SystemOption
             systemSettingContent.DateFormat = AveDateTimeUtility.DATETYPE_FOR_SYSTEMOPTION001;
             systemSettingContent.LogoImage = this.GenerateLogoImageDto(null);
             systemSettingContent.ProductType = LicenseController.GetBuildInProductType();
-            if (systemSettingContent.ProductType == RalmeNo.GCommon.Contract.AveLicense.ProductType.Office365 || systemSettingContent.ProductType == ProductType.Azure)
+            if (systemSettingContent.ProductType == ProductType.Office365 || systemSettingContent.ProductType == ProductType.Azure)
             {
                 systemSettingContent.NetAppStatus = SettingStatus.Enable;
             }
-            else if (systemSettingContent.ProductType == RalmeNo.GCommon.Contract.AveLicense.ProductType.OnPremise)
+            else if (systemSettingContent.ProductType == ProductType.OnPremise)
             {
                 systemSettingContent.NetAppStatus = SettingStatus.Disable;
             }
@@ -183,7 +183,7 @@ namespace RalmeNo.ControlPanel.API.Service.SystemOption
             try
             {
                 languageDtos = SystemOptionStubService.GetAllUsableLanguages();
-                if (licenseType != RalmeNo.GCommon.Contract.AveLicense.ProductType.OnPremise)
+                if (licenseType != ProductType.OnPremise)
                 {
                     if (languageDtos.Exists(l => l.Culture == "ja-JP"))
                         languageDtos.RemoveAll(l => l.Culture == "ja-JP");
@@ -230,14 +230,13 @@ namespace RalmeNo.ControlPanel.API.Service.SystemOption
             List<SubJobDto> list = new List<SubJobDto>();
             foreach (BaseJobDto job in jobs)
             {
-                IList<SubJobDto> subJobs = null;
-                subJobs = SystemOptionStubService.GetAllSubJobsByParentJobID(job.Id);
+                IList<SubJobDto> subJobs = SystemOptionStubService.GetAllSubJobsByParentJobID(job.Id);
                 if (subJobs == null || subJobs.Count == 0)
                 {
                     try
                     {
-                     SystemOptionStubService.DeleteJob(job.Id);
-                                              }
+                        SystemOptionStubService.DeleteJob(job.Id);
+                    }
                     catch (Exception ex)
                     {
                         logger.Error(ex.Message, ex);

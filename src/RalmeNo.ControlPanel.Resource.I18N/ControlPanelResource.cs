@@ -2,23 +2,23 @@ namespace RalmeNo.ControlPanel.Resource.I18N
 {
     public static class ControlPanelResource
     {
-        public const string JobPruningServiceCannotfinanypruningsetting = "Cannot find any job pruning setting.";
+        public const string JobPruningServiceCannotFindAnyPruningSetting = "Cannot find any job pruning setting.";
         public const string JobPruningServiceLifeCycleInterval = "Unknown job pruning life cycle interval: ";
         public const string JobPruningServicemainJob = "Created the job pruning main job: {0}";
         public const string JobPruningServicesubJob = "Created the job pruning sub job: {0}";
 
         public const string LogManagerServiceAnErrorCreatingJob = "An error occurred while creating the log collection job.";
-        public const string LogManagerServiceCountpan = "Log manager setting count: ";
-        public const string LogManagerServiceId = "Deleting the log manager plan, id = {0}";
+        public const string LogManagerServiceCollectLogsError = "An error occurred while collecting the service logs.";
+        public const string LogManagerServiceConnectServiceError = "An error occurred while connecting to the service to change its log settings.";
+        public const string LogManagerServiceDeletePlanId = "Deleting the log manager plan, id = {0}";
+        public const string LogManagerServiceDeletePlansError = "An error occurred while deleting the existing log manager plans.";
         public const string LogManagerServicedownloadFile = "An error occurred while deleting the download file {0}.";
         public const string LogManagerServicedownloadFileName = "Download file name: {0}";
-        public const string LogManagerServiceepan = "An error occurred while deleting the existing log manager plans.";
-        public const string LogManagerServiceexpa = "An error occurred while collecting the service logs.";
-        public const string LogManagerServiceexpan = "An error occurred while connecting to the service to change its log settings.";
         public const string LogManagerServicefilenameisempty = "The download file name is empty.";
         public const string LogManagerServicemainJob = "Created the log manager main job: {0}";
-        public const string LogManagerServicepan = "An error occurred while preparing the log download file.";
         public const string LogManagerServiceplanId = "Created the log manager plan, id = {0}";
+        public const string LogManagerServicePrepareDownloadError = "An error occurred while preparing the log download file.";
+        public const string LogManagerServiceSettingCount = "Log manager setting count: ";
         public const string LogManagerServicesubJob = "Created the log manager sub job: {0}";
 
         public const string NotificationService_has_useable_setting = "A usable notification setting was found.";

@@ -97,13 +97,13 @@ namespace RalmeNo.ControlPanel.Service.LogManager
                 List<LogManagerPlanDto> plans = LogManagerStubService.GetAllPlan();
                 foreach (LogManagerPlanDto p in plans)
                 {
-                    logger.Info(ControlPanelResource.LogManagerServiceId, p.Id);
+                    logger.Info(ControlPanelResource.LogManagerServiceDeletePlanId, p.Id);
                     LogManagerStubService.Delete(p);
                 }
             }
             catch (Exception ex)
             {
-                logger.Warn(ControlPanelResource.LogManagerServiceepan, ex);
+                logger.Warn(ControlPanelResource.LogManagerServiceDeletePlansError, ex);
                 logger.Error(ex.Message, ex);
             }
 
@@ -203,7 +203,7 @@ namespace RalmeNo.ControlPanel.Service.LogManager
             }
             catch (Exception ex)
             {
-                logger.Error(ControlPanelResource.LogManagerServiceexpa, ex);
+                logger.Error(ControlPanelResource.LogManagerServiceCollectLogsError, ex);
             }
             return null;
         }
@@ -283,7 +283,7 @@ namespace RalmeNo.ControlPanel.Service.LogManager
             }
             catch (Exception ex)
             {
-                logger.Error(ControlPanelResource.LogManagerServicepan, ex);
+                logger.Error(ControlPanelResource.LogManagerServicePrepareDownloadError, ex);
             }
             return null;
         }
@@ -346,24 +346,22 @@ namespace RalmeNo.ControlPanel.Service.LogManager
         {
             ServiceDto service = null;
             ServiceDtoConfigResult result = ServiceDtoConfigResult.Success;
-            foreach (var service1 in loglevel)
+            foreach (var serviceLevel in loglevel)
             {
-                ServiceDtoConfigResult _result = ServiceDtoConfigResult.Success;
-
-                service = ManagerService.GetServiceById(service1.Key);
-                _result = UpdateLogLevel(new LogConfig
+                service = ManagerService.GetServiceById(serviceLevel.Key);
+                ServiceDtoConfigResult serviceResult = UpdateLogLevel(new LogConfig
                 {
                     Service = service,
-                    LogLevel = service1.Value,
+                    LogLevel = serviceLevel.Value,
                     MaxFileCount = logDto.TotalLog,
                     MaxFileSize =  logDto.PerSizeLog
                 });
 
-                if (_result == ServiceDtoConfigResult.Success)
+                if (serviceResult == ServiceDtoConfigResult.Success)
                 {
                     try
                     {
-                        service.LogLevel = service1.Value;
+                        service.LogLevel = serviceLevel.Value;
                         ManagerService.UpdateService(service);
                     }
                     catch (Exception ex)
@@ -374,7 +372,7 @@ namespace RalmeNo.ControlPanel.Service.LogManager
                 }
                 else
                 {
-                    result = _result;
+                    result = serviceResult;
                 }
             }
             return result;
@@ -385,8 +383,8 @@ namespace RalmeNo.ControlPanel.Service.LogManager
             ILogManagerDispatcher socket = null;
             try
             {
-                ServiceDto _service = AgentService.GetAgentById(config.Service.Id);
-                socket = AgentUtil.AssembleProxyService<ILogManagerDispatcher>(_service);
+                ServiceDto agent = AgentService.GetAgentById(config.Service.Id);
+                socket = AgentUtil.AssembleProxyService<ILogManagerDispatcher>(agent);
                 bool result = socket.ChangeFileOptions(config);
                 if (result)
                 {
@@ -473,7 +471,7 @@ namespace RalmeNo.ControlPanel.Service.LogManager
                 }
                 catch (System.Exception e)
                 {
-                    logger.Error(ControlPanelResource.LogManagerServiceexpan, e);
+                    logger.Error(ControlPanelResource.LogManagerServiceConnectServiceError, e);
                     result = false;
                 }
                 finally
@@ -491,13 +489,13 @@ namespace RalmeNo.ControlPanel.Service.LogManager
         /// <summary>
         /// get log manager configure information
         /// </summary>
-        public GCommon.Contract.Server.ControlPanel.LogManager.Object.LogManagerDto GetSystemSettings()
+        public LogManagerDto GetSystemSettings()
         {
-            List<SystemSettingDto> settings = LogManagerStubService.GetByType<GCommon.Contract.Server.ControlPanel.LogManager.Object.LogManagerDto>(SystemSettingType.LogManager);
+            List<SystemSettingDto> settings = LogManagerStubService.GetByType<LogManagerDto>(SystemSettingType.LogManager);
             if (settings != null && settings.Count > 0)
             {
-                logger.Info(ControlPanelResource.LogManagerServiceCountpan+settings.Count);
-                return settings[0].Content as GCommon.Contract.Server.ControlPanel.LogManager.Object.LogManagerDto;
+                logger.Info(ControlPanelResource.LogManagerServiceSettingCount+settings.Count);
+                return settings[0].Content as LogManagerDto;
             }
             return null;
         }
@@ -557,14 +555,14 @@ namespace RalmeNo.ControlPanel.Service.LogManager
     }
     public class LogManagerParam
     {
-        public LogManagerParam(System.Threading.ManualResetEvent _event, ServiceDto service, List<LogConfig> result)
+        public LogManagerParam(ManualResetEvent _event, ServiceDto service, List<LogConfig> result)
         {
             this.Event = _event;
             this.Service = service;
             this.Result = result;
         }
-        public System.Threading.ManualResetEvent Event { get; set; }
-        public RalmeNo.GCommon.Contract.Server.ControlPanel.Object.ServiceDto Service { get; set; }
-        public List<RalmeNo.GCommon.Contract.Server.ControlPanel.LogManager.Object.LogConfig> Result { get; set; }
+        public ManualResetEvent Event { get; set; }
+        public ServiceDto Service { get; set; }
+        public List<LogConfig> Result { get; set; }
     }
 }
