@@ -99,11 +99,6 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
 
         public string validateDiskSpace(PhysicalDeviceDto dto)
         {
-            string result = string.Empty;
-            if(!result.Equals(string.Empty))
-            {
-                return result;
-            }
             string xri = dto.BuildValidateXRI();
             IXSystem xsys = XFactory.InstanceSystem(xri);
             xsys.Open();
@@ -124,7 +119,7 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
                 if (need >= storageSpace.TotalFreeSpace)
                 {
                     xsys.Close();
-                    return result = "Free Space Error";
+                    return "Free Space Error";
                 }                
             } 
             else 
@@ -133,7 +128,7 @@ namespace ControlPanelAPI.Service.StorageConfiguration.API
                 if (dto.UseSpace> freePercent) 
                 {
                     xsys.Close();
-                    return result = "Free Space Error";
+                    return "Free Space Error";
                 }    
             }
             xsys.Close();

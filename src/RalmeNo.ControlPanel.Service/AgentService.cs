@@ -210,7 +210,7 @@ namespace RalmeNo.ControlPanel.Service
 		public Dictionary<string, string> GetAllModuleDisplayNames()
 		{
 			Dictionary<string, string> displayNames = new Dictionary<string, string>();
-			List<AveModule> modules = Common.Util.AgentUtil.GetAllSubModules();
+			List<AveModule> modules = AgentUtil.GetAllSubModules();
 			foreach (AveModule module in modules)
 			{
 				displayNames[module.Name] = GetModuleDisplayName(module);
